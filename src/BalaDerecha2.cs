@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Fan bullet at 45 degrees to the right: x and y speed are both 1.7.
+/// </summary>
+public class BalaDerecha2 : MonoBehaviour {
+	
+	float velocidadBala = 1.7f;
+
+	
+	// Use this for initialization
+	void Start () {
+
+		// This variant has no sound check, so it plays its audio whatever the sound setting.
+		GetComponent<Rigidbody2D> ().velocity = new Vector2(velocidadBala, -velocidadBala);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Vector2 posicionMinimah = Camera.main.ViewportToWorldPoint(new Vector2(0f,0f));;
+		Vector2 posicionMaximah = Camera.main.ViewportToWorldPoint(new Vector2(1f,1f));
+		
+		// Off-screen on any side destroys the bullet.
+		if(transform.position.x < posicionMinimah.x || transform.position.x > posicionMaximah.x ||transform.position.y < posicionMinimah.y|| transform.position.y > posicionMaximah.y){
+			Destroy(gameObject); 
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Widest right bullet: x is 1.4 + 1 = 2.4 against a fall of 1.4.
+/// </summary>
+public class BalaDerecha3 : MonoBehaviour {
+	
+	float velocidadBala = 1.4f;
+
+	
+	// Use this for initialization
+	void Start () {
+
+		// Horizontal speed is larger than the vertical one, so this bullet leaves through the side
+		// wall sooner.
+		GetComponent<Rigidbody2D> ().velocity = new Vector2(velocidadBala+1f, -velocidadBala);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		Vector2 posicionMinimah = Camera.main.ViewportToWorldPoint(new Vector2(0f,0f));;
+		Vector2 posicionMaximah = Camera.main.ViewportToWorldPoint(new Vector2(1f,1f));
+		
+		// Destroyed once outside the camera view.
+		if(transform.position.x < posicionMinimah.x || transform.position.x > posicionMaximah.x ||transform.position.y < posicionMinimah.y|| transform.position.y > posicionMaximah.y){
+			Destroy(gameObject); 
+		}
+	}
+}

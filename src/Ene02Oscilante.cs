@@ -76,6 +76,11 @@ public class Ene02Oscilante : MonoBehaviour {
 
     }
 
+    void velocidadEnemigo(Notification notificacion) {
+        velocidad = (float)notificacion.data;
+        GetComponent<Rigidbody2D>().velocity = new Vector2(velocidad, 0);
+    }
+
     void Update() {
 
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Type of CambiarSonido.sonidos.
+/// </summary>
+public class Sonidos : MonoBehaviour {
+}

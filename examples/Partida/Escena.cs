@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Escena
 {
-    public GameObject camara, estado, botonSonido, botonMusica, pausa, juego, vidas, gameOver, nave, joystick, emisor;
+    public GameObject camara, estado, botonSonido, botonMusica, pausa, anuncios, juego, vidas, gameOver, nave, joystick, emisor;
     public TextMesh textoSonidos, textoMusica;
 
     /// <summary>
@@ -38,12 +38,12 @@ public class Escena
         e.textoSonidos = camaraPausa.sonidos = Hijo(e.pausa, "TextoSonidos", 0, 0).AddComponent<TextMesh>();
         e.textoMusica = camaraPausa.music = Hijo(e.pausa, "TextoMusica", 0, -1).AddComponent<TextMesh>();
 
-        GameObject anuncios = Objeto("Anuncios", "Untagged", 0, 20);
-        ActivarBotonAnuncios botones = anuncios.AddComponent<ActivarBotonAnuncios>();
-        botones.botonRemoveADS = Hijo(anuncios, "BotonRemoveADS", 0, 0);
-        botones.textoRemoveADS = Hijo(anuncios, "TextoRemoveADS", 0, 0);
-        botones.botonADSRemoved = Hijo(anuncios, "BotonADSRemoved", 0, 0);
-        botones.textoADSRemoved = Hijo(anuncios, "TextoADSRemoved", 0, 0);
+        e.anuncios = Objeto("Anuncios", "Untagged", 0, 20);
+        ActivarBotonAnuncios botones = e.anuncios.AddComponent<ActivarBotonAnuncios>();
+        botones.botonRemoveADS = Hijo(e.anuncios, "BotonRemoveADS", 0, 0);
+        botones.textoRemoveADS = Hijo(e.anuncios, "TextoRemoveADS", 0, 0);
+        botones.botonADSRemoved = Hijo(e.anuncios, "BotonADSRemoved", 0, 0);
+        botones.textoADSRemoved = Hijo(e.anuncios, "TextoADSRemoved", 0, 0);
         botones.botonADSRemoved.SetActive(false);
         botones.textoADSRemoved.SetActive(false);
 
@@ -97,7 +97,7 @@ public class Escena
         }
 
         // Activated in the scene's order, so each Awake finds what it reads.
-        foreach (GameObject objeto in new[] { e.camara, e.estado, manager, musica, e.botonSonido, e.botonMusica, e.pausa, anuncios,
+        foreach (GameObject objeto in new[] { e.camara, e.estado, manager, musica, e.botonSonido, e.botonMusica, e.pausa, e.anuncios,
             servicios, e.juego, e.vidas, e.gameOver, lateralIzquierdo, lateralDerecho, e.nave, e.joystick, e.emisor })
         {
             objeto.SetActive(true);

@@ -1,0 +1,361 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The enemies, their shots, the bosses, the meteors and the pieces that spin or circle.
+/// </summary>
+public class PruebasEnemigos : Prueba
+{
+    [Theory]
+    [InlineData(typeof(Enemigo01), false, 15, "inactivo")]
+    [InlineData(typeof(Enemigo01Nuevo), true, 15, "inactivo")]
+    [InlineData(typeof(Enemigo01SinMovimiento), false, 0, "destruido")]
+    [InlineData(typeof(Enemigo02), false, 10, "inactivo")]
+    [InlineData(typeof(Enemigo02Nuevo), true, 10, "inactivo")]
+    [InlineData(typeof(Ene02Oscilante), true, 10, "inactivo")]
+    [InlineData(typeof(Enemigo03), false, 5, "inactivo")]
+    [InlineData(typeof(Enemigo03Nuevo), true, 5, "inactivo")]
+    [InlineData(typeof(Enemigo03ArribaAbajo), true, 5, "inactivo")]
+    [InlineData(typeof(Enemigo03ConEscudo), false, 10, "escudo")]
+    [InlineData(typeof(Enemigo03Guia), false, 5, "oculto")]
+    [InlineData(typeof(Enemigo04), false, 5, "inactivo")]
+    [InlineData(typeof(Enemigo04ArribaAbajo), true, 5, "inactivo")]
+    [InlineData(typeof(Enemigo04Nuevo), true, 5, "inactivo")]
+    [InlineData(typeof(Ene01Choca), true, 15, "inactivo")]
+    [InlineData(typeof(Ene03CAE), false, 5, "cae")]
+    [InlineData(typeof(Ene03CaeSinCamino), true, 5, "cae")]
+    [InlineData(typeof(Ene03Choca), true, 5, "inactivo")]
+    [InlineData(typeof(Ene03HaciaArriba), true, 5, "inactivo")]
+    [InlineData(typeof(Ene04CaeSinCamino), false, 5, "cae")]
+    [InlineData(typeof(Ene04Choca), true, 5, "inactivo")]
+    [InlineData(typeof(E3ChocayCae), true, 5, "cae")]
+    [InlineData(typeof(E4ChocaArriba), true, 5, "inactivo")]
+    public void Cada_enemigo_crece_dispara_y_muere_con_sus_puntos(Type tipo, bool crece, int puntos, string final)
+    {
+        Escena escena = Juego();
+        GameObject otro = Crear(Escena.Prefab("OtroEnemigo", "Enemigo"), -8, 4);
+        // Still above the ship, and quick to fire.
+        GameObject enemigo = Enemigo(tipo, 0, 2, script => Inspector(script, 0, 0.2f));
+        Assert.Equal(crece ? 0 : 1, enemigo.transform.localScale.x);
+        for (int i = 0; i < 240 && Cuantos("BalaEnemigo") + Cuantos("BalaAbanico") == 0; i++) Host.Frame();
+        Assert.True(Cuantos("BalaEnemigo") + Cuantos("BalaAbanico") > 0);
+        escena.nave.transform.position = new Vector3(-8, -4, 0);
+        Segundos(2);
+        Assert.True(enemigo.transform.localScale.x >= (crece ? 1.9f : 1));
+
+        SpriteRenderer sprite = enemigo.GetComponent<SpriteRenderer>();
+        for (int i = 0; i < 30 && enemigo != null && enemigo.activeSelf && oyente.Datos("incrementarPuntos").Count == 0; i++)
+        {
+            Disparo("Bala", enemigo.transform.position.x, enemigo.transform.position.y);
+            Host.Frame();
+            if (i == 0) Assert.Equal(new Color(1, 0, 0.6f, 1), sprite.color);
+            Host.Frame(2);
+        }
+        Assert.Equal(puntos == 0 ? new object[0] : new object[] { puntos }, oyente.Datos("incrementarPuntos"));
+        Assert.Equal(final == "escudo" ? 1 : 0, Cuantos("escudo"));
+        switch (final)
+        {
+            case "destruido":
+                Assert.True(enemigo == null);
+                break;
+            case "cae":
+                Assert.Equal((true, -4f), (enemigo.activeSelf, enemigo.GetComponent<Rigidbody2D>().velocity.y));
+                Segundos(3);
+                Assert.False(enemigo.activeSelf);
+                break;
+            case "oculto":
+                Assert.Equal((true, false, "None"), (enemigo.activeSelf, sprite.enabled, enemigo.tag));
+                otro.SetActive(false);
+                Host.Frame();
+                Assert.Equal((false, "Enemigo"), (enemigo.activeSelf, enemigo.tag));
+                break;
+            default:
+                Assert.False(enemigo.activeSelf);
+                break;
+        }
+    }
+
+    [Theory]
+    [InlineData(typeof(Enemigo01), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo01Nuevo), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo01SinMovimiento), -0.3f, -1.2f)]
+    [InlineData(typeof(Enemigo02), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo02Nuevo), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo03), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo03Nuevo), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo03ConEscudo), -0.5f, -2f)]
+    [InlineData(typeof(Enemigo03Guia), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo04), -0.5f, -1f)]
+    [InlineData(typeof(Enemigo04Nuevo), -0.5f, -1f)]
+    [InlineData(typeof(Ene01Choca), -0.6f, -1f)]
+    [InlineData(typeof(Ene03CaeSinCamino), -0.6f, -1f)]
+    [InlineData(typeof(Ene03Choca), -0.6f, -1f)]
+    [InlineData(typeof(Ene03HaciaArriba), 1f, -1.1f)]
+    [InlineData(typeof(Ene04CaeSinCamino), -0.5f, -1f)]
+    [InlineData(typeof(Ene04Choca), -0.6f, -1f)]
+    [InlineData(typeof(E3ChocayCae), -0.6f, -1f)]
+    [InlineData(typeof(E4ChocaArriba), 1f, -1.1f)]
+    public void Cada_enemigo_gira_en_los_laterales(Type tipo, float bajada, float velocidad)
+    {
+        Juego();
+        // The one that does not move is put against the wall.
+        GameObject enemigo = Enemigo(tipo, tipo == typeof(Enemigo01SinMovimiento) ? 8.8f : 6, 1, script => Inspector(script, 1, 6));
+        Rigidbody2D cuerpo = enemigo.GetComponent<Rigidbody2D>();
+        for (int i = 0; i < 600 && cuerpo.velocity.x >= 0; i++) Host.Frame();
+        Assert.Equal(velocidad, cuerpo.velocity.x, 4);
+        Assert.Equal(1 + bajada, enemigo.transform.position.y, 4);
+    }
+
+    [Fact]
+    public void Ene02Oscilante_toma_la_velocidad_avisada_y_gira_en_el_muro()
+    {
+        Juego();
+        GameObject enemigo = Enemigo(typeof(Ene02Oscilante), 6, 1);
+        Rigidbody2D cuerpo = enemigo.GetComponent<Rigidbody2D>();
+        Segundos(2.5f);
+        Assert.Equal(0, cuerpo.velocity.x);
+        NotificationCenter.DefaultCenter().PostNotification(cuerpo, "velocidadEnemigo", 2f);
+        Assert.Equal(2, cuerpo.velocity.x);
+        Segundos(2);
+        Assert.Equal((-2f, 0.5f), (cuerpo.velocity.x, enemigo.transform.position.y));
+    }
+
+    [Theory]
+    [InlineData(0, 9)]
+    [InlineData(6, 3)]
+    public void Las_balas_enemigas_se_limitan_segun_la_oleada(int oleada, int tope)
+    {
+        Escena escena = Juego();
+        escena.emisor.GetComponent<Emitter>().currentWave = oleada;
+        Enemigo(typeof(Enemigo02), -3, 4, script => Inspector(script, 1, 0.05f));
+        Segundos(3);
+        Assert.Equal(tope, Cuantos("BalaEnemigo"));
+    }
+
+    [Theory]
+    [InlineData(0, 2f)]
+    [InlineData(33, 4f)]
+    [InlineData(7, 2.5f)]
+    public void La_bala_enemiga_cae_a_la_velocidad_de_su_oleada(int oleada, float velocidad)
+    {
+        Escena escena = Juego();
+        escena.emisor.GetComponent<Emitter>().currentWave = oleada;
+        GameObject bala = Crear(Escena.BalaEnemigo01(), -6, 0);
+        Host.Frame();
+        Assert.Equal(new Vector2(0, -velocidad), bala.GetComponent<Rigidbody2D>().velocity);
+    }
+
+    [Fact]
+    public void Los_disparos_enemigos_apuntan_se_abren_en_abanico_y_salen_de_la_pantalla()
+    {
+        Juego();
+        GameObject dirigida = Crear(Escena.Bala<BalaEnemigoDirigida>("BalaEnemigoDirigida", "BalaDirigida", 0.2f, 0.2f), 3, 0);
+        GameObject burbuja = Crear(Escena.Bala<BurbujaDirigida>("BurbujaDirigida", "BalaBurbuja", 0.3f, 0.3f), -3, 0);
+        Crear(Escena.Abanico3(), 6, 3);
+        Crear(Abanico<DisparoAbanico5>(), 6, 3);
+        Crear(Abanico<DisparoAbanico>(), 6, 3);
+        Host.Frame(2);
+        Assert.Equal(15, Cuantos("BalaAbanico"));
+        Assert.Equal(7, GameObject.FindGameObjectsWithTag("BalaAbanico").Select(b => b.GetComponent<Rigidbody2D>().velocity).Distinct().Count());
+        Assert.True(GameObject.FindGameObjectsWithTag("BalaAbanico").All(b => b.GetComponent<Rigidbody2D>().velocity.y < 0));
+        Assert.Equal(0, Host.ActiveObjects.Count(o => o.name.StartsWith("DisparoAbanico")));
+        Segundos(0.5f);
+        // Both fly straight at where the ship was, at (0, -4).
+        Vector3 camino = dirigida.transform.position - new Vector3(3, 0, 0);
+        Assert.Equal(-0.6f, camino.x / camino.magnitude, 3);
+        Assert.Equal(-0.8f, camino.y / camino.magnitude, 3);
+        camino = burbuja.transform.position - new Vector3(-3, 0, 0);
+        Assert.Equal(0.6f, camino.x / camino.magnitude, 3);
+        Assert.True(burbuja.transform.localScale.x > 2);
+        Segundos(10);
+        Assert.Equal(0, Cuantos("BalaAbanico") + Cuantos("BalaDirigida"));
+    }
+
+    [Theory]
+    [InlineData(typeof(Box1), 4500, 25)]
+    [InlineData(typeof(Boss02), 5000, 50)]
+    [InlineData(typeof(BOSS03), 5500, 75)]
+    public void El_jefe_muere_guarda_el_nivel_y_se_hunde(Type tipo, int vida, int nivel)
+    {
+        Escena escena = Juego();
+        escena.nave.transform.position = new Vector3(-8, -4, 0);
+        GameObject jefe = Jefe(tipo);
+        int disparos = 0;
+        for (; disparos < 200 && oyente.Datos("addContinues").Count == 0; disparos++)
+        {
+            Disparo("Bala", jefe.transform.position.x, jefe.transform.position.y);
+            Host.Frame();
+        }
+        Assert.Equal(vida / 50, disparos);
+        Assert.Equal(12, escena.juego.GetComponent<ControladorJuego>().continues);
+        Assert.Equal(new Vector2(0, -1), jefe.GetComponent<Rigidbody2D>().velocity);
+        Assert.False(jefe.GetComponent<SWS.splineMove>().tween.IsPlaying());
+        Assert.False(jefe.GetComponent<PolygonCollider2D>().enabled);
+        Assert.True(tipo.GetFields().Where(c => c.Name.StartsWith("disparo")).All(c => !((GameObject)c.GetValue(Script(jefe, tipo))).activeSelf));
+        Assert.True(Host.ActiveObjects.Count(o => o.name == "Explosion01") >= 10);
+        Segundos(12);
+        Assert.False(jefe.activeSelf);
+        Host.Reset();
+        Juego();
+        Assert.Equal((nivel, nivel), (EstadoJuego.estadoJuego.nivelInicio, EstadoJuego.estadoJuego.nivelActual));
+    }
+
+    [Fact]
+    public void Las_armas_de_los_jefes_disparan_y_su_escudo_para_los_disparos()
+    {
+        Escena escena = Juego();
+        GameObject temporizada = Escena.Prefab("Disparo01", "Untagged");
+        temporizada.AddComponent<Box1Disparo1>().bala = Escena.BalaEnemigo01();
+        GameObject apuntada = Escena.Prefab("Disparo02", "Untagged");
+        apuntada.AddComponent<Box1Disparo2>().bala = Escena.BalaEnemigo01();
+        Crear(temporizada, -5, 3);
+        Crear(apuntada, 5, 3);
+        Jefe(typeof(Boss02)).GetComponent<SWS.splineMove>().onStart = false;
+        Segundos(6.1f);
+        GameObject[] balas = GameObject.FindGameObjectsWithTag("BalaEnemigo");
+        Assert.Contains(balas, b => b.transform.position.x == -5);
+        Assert.DoesNotContain(balas, b => b.transform.position.x == 5);
+        Assert.Equal(2, balas.Count(b => Math.Abs(b.transform.position.x) == 0.37f));
+        Assert.True(Cuantos("BalaAbanico") >= 3);
+        escena.nave.transform.position = new Vector3(5, -4, 0);
+        Host.Frame();
+        Assert.Contains(GameObject.FindGameObjectsWithTag("BalaEnemigo"), b => b.transform.position.x == 5);
+
+        GameObject escudo = Escena.Caja(Escena.Prefab("ColliderBoss02", "Untagged"), 1, 1, false);
+        escudo.AddComponent<ColliderBoss02>();
+        Crear(escudo, -3, -1);
+        Disparo("Bala", -3, -1);
+        Disparo("Bala2", -3, -1);
+        Disparo("misil", -3, -1);
+        Host.Frame();
+        Assert.Equal(0, Cuantos("Bala") + Cuantos("Bala2") + Cuantos("misil"));
+    }
+
+    [Fact]
+    public void Los_meteoritos_dan_la_vuelta_se_parten_y_protegen_al_ene01meteo()
+    {
+        Escena escena = Juego();
+        escena.nave.transform.position = new Vector3(-8, -4, 0);
+        GameObject meteo = Enemigo(typeof(Ene01Meteo), 0, 3);
+        GameObject halo = Escena.Caja(Escena.Prefab("HaloEne01Meteo", "Untagged"), 1.6f, 1.6f, true);
+        halo.AddComponent<HaloEne01Meteo>().padre = meteo;
+        halo = Crear(halo, 0, 3);
+        GameObject meteorito = Crear(MeteoritoPrefab(), 9, 0);
+        meteorito.GetComponent<Meteorito03>().velocidadX = 4;
+        Segundos(0.2f);
+        Assert.True(meteorito.transform.position.x < -8);
+
+        Disparo("Bala", 0, 3);
+        Host.Frame();
+        Assert.Equal((700, 1), (meteo.GetComponent<Ene01Meteo>().vida, oyente.Datos("HayBala").Count));
+
+        GameObject grande = Escena.Caja(Escena.Prefab("Meteo02NoDestruye", "Meteorito"), 1, 1, true);
+        Meteo02NoDestruye partido = grande.AddComponent<Meteo02NoDestruye>();
+        partido.meteoritoMenor = MeteoritoPrefab();
+        partido.explosion = Escena.Explosion();
+        Crear(grande, 4, -1).GetComponent<Meteo02NoDestruye>().velocidadY = 0;
+        Host.Frame();
+        GameObject bala = Disparo("Bala", 4, -1.5f);
+        bala.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
+        Host.Frame();
+        Assert.Equal((-4.2f, 3), (bala.GetComponent<Rigidbody2D>().velocity.y, Cuantos("Meteorito")));
+
+        bala.SetActive(false);
+        for (int i = 0; i < 3 && Cuantos("Meteorito") > 0; i++)
+        {
+            Vector3 objetivo = GameObject.FindWithTag("Meteorito").transform.position;
+            Disparo("Bala", objetivo.x, objetivo.y);
+            Host.Frame();
+        }
+        Host.Frame();
+        Assert.Equal(new object[] { 15, 15, 15 }, oyente.Datos("incrementarPuntos"));
+        Assert.True(meteorito == null);
+        Assert.False(halo.activeSelf);
+        Disparo("Bala", 0, 3);
+        Host.Frame(2);
+        Assert.Equal(650, meteo.GetComponent<Ene01Meteo>().vida);
+    }
+
+    [Fact]
+    public void GiroEscudo_gira_y_absorbe_y_los_circulares_rodean_su_centro()
+    {
+        Juego();
+        GameObject giro = Escena.Caja(Escena.Prefab("GiroEscudo", "Untagged"), 1, 1, true);
+        giro.AddComponent<GiroEscudo>();
+        giro = Crear(giro, -5, 0);
+        GameObject centro = new GameObject("Centro");
+        centro.transform.position = new Vector3(1, 2, 0);
+        GameObject circular = new GameObject("Circular");
+        MovCircular movCircular = circular.AddComponent<MovCircular>();
+        movCircular.centro = centro.transform;
+        GameObject inverso = new GameObject("Inverso");
+        MovCircuInverso movInverso = inverso.AddComponent<MovCircuInverso>();
+        movInverso.centro = centro.transform;
+        movInverso.Xderecha = -1;
+        Segundos(1);
+        Vector3 eje = giro.transform.rotation * new Vector3(1, 0, 0);
+        Assert.Equal(25, Mathf.Atan2(eje.y, eje.x) * Mathf.Rad2Deg, 0);
+        Assert.Equal(5, (circular.transform.position - centro.transform.position).magnitude, 3);
+        Assert.Equal((-circular.transform.position.x, circular.transform.position.y), (inverso.transform.position.x, inverso.transform.position.y));
+
+        Disparo("Bala", -5, 0);
+        Disparo("misil", -5, 0);
+        Host.Frame();
+        Assert.Equal((0, 0, 1), (Cuantos("Bala"), Cuantos("misil"), oyente.Datos("HayBala").Count));
+    }
+
+    static void Inspector(MonoBehaviour script, float velocidad, float ritmo)
+    {
+        foreach (FieldInfo campo in script.GetType().GetFields().Where(c => c.FieldType == typeof(float)))
+        {
+            if (campo.Name.StartsWith("fireRate")) campo.SetValue(script, ritmo);
+            if (campo.Name.StartsWith("velocidad") && (velocidad == 0 || (float)campo.GetValue(script) == 0)) campo.SetValue(script, velocidad);
+        }
+    }
+
+    static GameObject Abanico<T>() where T : MonoBehaviour, new()
+    {
+        GameObject abanico = Escena.Prefab(typeof(T).Name, "Untagged");
+        T disparo = abanico.AddComponent<T>();
+        foreach (FieldInfo campo in typeof(T).GetFields().Where(c => c.FieldType == typeof(GameObject)))
+        {
+            Type bala = typeof(Bala1).Assembly.GetType(char.ToUpper(campo.Name[0]) + campo.Name.Substring(1));
+            campo.SetValue(disparo, typeof(Escena).GetMethod("Bala").MakeGenericMethod(bala).Invoke(null, new object[] { bala.Name, "BalaAbanico", 0.2f, 0.2f }));
+        }
+        return abanico;
+    }
+
+    static GameObject Jefe(Type tipo)
+    {
+        GameObject jefe = Escena.Prefab(tipo.Name, "Enemigo");
+        jefe.AddComponent<PolygonCollider2D>().size = new Vector2(3, 2);
+        jefe.AddComponent<Rigidbody2D>();
+        jefe.AddComponent<SpriteRenderer>();
+        Escena.Sonido(jefe, false);
+        if (tipo == typeof(BOSS03)) jefe.AddComponent<SWS.bezierMove>(); else jefe.AddComponent<SWS.splineMove>();
+        jefe.GetComponent<SWS.splineMove>().waypoints = new[] { new Vector3(-3, 3, 0), new Vector3(3, 3, 0) };
+        MonoBehaviour script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(tipo).Invoke(jefe, null);
+        foreach (FieldInfo campo in tipo.GetFields().Where(c => c.FieldType == typeof(GameObject)))
+        {
+            GameObject valor = campo.Name.StartsWith("disparo") ? Escena.Prefab(campo.Name, "Untagged")
+                : campo.Name == "bala" ? Escena.BalaEnemigo01() : campo.Name == "abanicoBala" ? Escena.Abanico3() : Escena.Explosion();
+            if (campo.Name.StartsWith("disparo")) valor.transform.parent = jefe.transform;
+            campo.SetValue(script, valor);
+        }
+        return Crear(jefe, 0, 3);
+    }
+
+    static GameObject MeteoritoPrefab()
+    {
+        GameObject meteorito = Escena.Caja(Escena.Prefab("Meteorito03", "Meteorito"), 0.8f, 0.8f, true);
+        meteorito.AddComponent<SpriteRenderer>();
+        meteorito.AddComponent<Meteorito03>().efectoParticulas = Escena.Particulas();
+        return meteorito;
+    }
+
+    static MonoBehaviour Script(GameObject objeto, Type tipo) =>
+        (MonoBehaviour)typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(tipo).Invoke(objeto, null);
+}

@@ -437,6 +437,24 @@ public class PruebasJuego : Prueba
         Assert.Equal((0, 1, 50, 50, 1), (estado.sonidos, estado.music, estado.nivelInicio, estado.nivelActual, estado.noAnuncios));
     }
 
+    [Fact]
+    public void Las_notificaciones_llegan_con_sus_datos_solo_a_observadores_activos()
+    {
+        Juego();
+        Oyente inactivo = new GameObject("Inactivo").AddComponent<Oyente>();
+        Oyente destruido = new GameObject("Destruido").AddComponent<Oyente>();
+        NotificationCenter.DefaultCenter().AddObserver(inactivo, "velocidadEnemigo");
+        NotificationCenter.DefaultCenter().AddObserver(destruido, "velocidadEnemigo");
+        inactivo.gameObject.SetActive(false);
+        Object.Destroy(destruido.gameObject);
+        Host.Frame();
+        NotificationCenter.DefaultCenter().PostNotification(inactivo, "velocidadEnemigo", 7f);
+        Assert.Equal(new object[] { 7f }, oyente.Datos("velocidadEnemigo"));
+        Assert.Same(inactivo, oyente.recibidas[0].sender);
+        Assert.Empty(inactivo.recibidas);
+        Assert.Empty(destruido.recibidas);
+    }
+
     void Pulsar(string boton)
     {
         ETCInput.PressButton(boton);

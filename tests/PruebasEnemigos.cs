@@ -243,7 +243,7 @@ public class PruebasEnemigos : Prueba
         GameObject halo = Escena.Caja(Escena.Prefab("HaloEne01Meteo", "Untagged"), 1.6f, 1.6f, true);
         halo.AddComponent<HaloEne01Meteo>().padre = meteo;
         halo = Crear(halo, 0, 3);
-        GameObject meteorito = Crear(MeteoritoPrefab(), 9, 0);
+        GameObject meteorito = Crear(Escena.Meteorito03Prefab(), 9, 0);
         meteorito.GetComponent<Meteorito03>().velocidadX = 4;
         Segundos(0.2f);
         Assert.True(meteorito.transform.position.x < -8);
@@ -254,7 +254,7 @@ public class PruebasEnemigos : Prueba
 
         GameObject grande = Escena.Caja(Escena.Prefab("Meteo02NoDestruye", "Meteorito"), 1, 1, true);
         Meteo02NoDestruye partido = grande.AddComponent<Meteo02NoDestruye>();
-        partido.meteoritoMenor = MeteoritoPrefab();
+        partido.meteoritoMenor = Escena.Meteorito03Prefab();
         partido.explosion = Escena.Explosion();
         Crear(grande, 4, -1).GetComponent<Meteo02NoDestruye>().velocidadY = 0;
         Host.Frame();
@@ -346,14 +346,6 @@ public class PruebasEnemigos : Prueba
             campo.SetValue(script, valor);
         }
         return Crear(jefe, 0, 3);
-    }
-
-    static GameObject MeteoritoPrefab()
-    {
-        GameObject meteorito = Escena.Caja(Escena.Prefab("Meteorito03", "Meteorito"), 0.8f, 0.8f, true);
-        meteorito.AddComponent<SpriteRenderer>();
-        meteorito.AddComponent<Meteorito03>().efectoParticulas = Escena.Particulas();
-        return meteorito;
     }
 
     static MonoBehaviour Script(GameObject objeto, Type tipo) =>

@@ -187,13 +187,19 @@ public class Escena
         halo.transform.parent = oleada.transform;
         for (int i = 0; i < 4; i++)
         {
-            GameObject meteorito = Caja(Prefab("Meteorito03", "Meteorito"), 0.8f, 0.8f, true);
+            GameObject meteorito = Meteorito03Prefab();
             meteorito.transform.position = new Vector3(-6 + 4 * i, 1, 0);
-            meteorito.AddComponent<SpriteRenderer>();
-            meteorito.AddComponent<Meteorito03>().efectoParticulas = Particulas();
             meteorito.transform.parent = oleada.transform;
         }
         return oleada;
+    }
+
+    public static GameObject Meteorito03Prefab()
+    {
+        GameObject meteorito = Caja(Prefab("Meteorito03", "Meteorito"), 0.8f, 0.8f, true);
+        meteorito.AddComponent<SpriteRenderer>();
+        meteorito.AddComponent<Meteorito03>().efectoParticulas = Particulas();
+        return meteorito;
     }
 
     /// <summary>

@@ -260,9 +260,9 @@ namespace UnityEngine
             {
                 return method.Invoke(mb, method.GetParameters().Length == 1 ? new[] { value } : null);
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Report(e.InnerException);
+                Report(e is TargetInvocationException inner ? inner.InnerException : e);
                 return null;
             }
         }

@@ -38,7 +38,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.deltaTime = Time.timeScale / 60f;
-            foreach (var mb in Behaviours().Where(b => !b.started))
+            foreach (var mb in Behaviours().Where(b => !b.started && Running(b)))
             {
                 mb.started = true;
                 if (Call(mb, "Start", null) is IEnumerator routine) StartCoroutine(mb, routine);

@@ -62,7 +62,7 @@ public abstract class Prueba : IDisposable
     protected GameObject Enemigo(Type tipo, float x, float y, Action<MonoBehaviour> inspector = null)
     {
         GameObject prefab = (GameObject)typeof(Escena).GetMethod("Enemigo").MakeGenericMethod(tipo).Invoke(null, new object[] { tipo.Name, x, y, 0.8f });
-        MonoBehaviour script = (MonoBehaviour)typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(tipo).Invoke(prefab, null);
+        MonoBehaviour script = Script(prefab, tipo);
         foreach (FieldInfo campo in tipo.GetFields().Where(c => c.FieldType == typeof(GameObject)))
         {
             campo.SetValue(script, campo.Name switch
@@ -79,7 +79,8 @@ public abstract class Prueba : IDisposable
         return Crear(prefab, x, y);
     }
 
-    protected static T Componente<T>(GameObject objeto) => objeto.GetComponent<T>();
+    protected static MonoBehaviour Script(GameObject objeto, Type tipo) =>
+        (MonoBehaviour)typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(tipo).Invoke(objeto, null);
 
     protected static int Cuantos(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 }

@@ -347,7 +347,4 @@ public class PruebasEnemigos : Prueba
         }
         return Crear(jefe, 0, 3);
     }
-
-    static MonoBehaviour Script(GameObject objeto, Type tipo) =>
-        (MonoBehaviour)typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(tipo).Invoke(objeto, null);
 }

@@ -44,8 +44,7 @@ namespace UnityEngine
                 if (Call(mb, "Start", null) is IEnumerator routine) StartCoroutine(mb, routine);
             }
             Physics();
-            foreach (var mb in Behaviours().Where(b => b.started))
-                if (Running(mb)) Call(mb, "Update", null);
+            foreach (var mb in Behaviours().Where(b => b.started && Running(b))) Call(mb, "Update", null);
             foreach (var c in coroutines.Where(c => c.wait is not WaitForEndOfFrame).ToList())
                 if (c.wait is WaitForSeconds w ? Time.time - c.since >= w.seconds : c.frame < Time.frameCount) Step(c);
             foreach (var c in coroutines.Where(c => c.wait is WaitForEndOfFrame).ToList()) Step(c);
@@ -162,8 +161,9 @@ namespace UnityEngine
                 for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if (f.GetValue(mb) is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(mb, mapped);
-                        else if (f.GetValue(mb) is Object[] array)
+                        object value = f.GetValue(mb);
+                        if (value is Object o && map.TryGetValue(o, out Object mapped)) f.SetValue(mb, mapped);
+                        else if (value is Object[] array)
                         {
                             var copied = (Object[])array.Clone();
                             for (int i = 0; i < copied.Length; i++)

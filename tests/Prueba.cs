@@ -57,25 +57,12 @@ public abstract class Prueba : IDisposable
     protected static GameObject Disparo(string tag, float x, float y) => Crear(Escena.Caja(Escena.Prefab(tag, tag), 0.2f, 0.2f, true), x, y);
 
     /// <summary>
-    /// An enemy of the given class, its prefab fields filled as the inspector would.
+    /// An enemy of the given class from the start's prefab, its fields changed first where asked.
     /// </summary>
-    protected GameObject Enemigo(Type tipo, float x, float y, Action<MonoBehaviour> inspector = null)
+    protected static GameObject Enemigo(Type tipo, float x, float y, Action<MonoBehaviour> inspector = null)
     {
-        GameObject prefab = (GameObject)typeof(Escena).GetMethod("Enemigo").MakeGenericMethod(tipo).Invoke(null, new object[] { tipo.Name, x, y, 0.8f });
-        MonoBehaviour script = Script(prefab, tipo);
-        foreach (FieldInfo campo in tipo.GetFields().Where(c => c.FieldType == typeof(GameObject)))
-        {
-            campo.SetValue(script, campo.Name switch
-            {
-                "bala" => Escena.BalaEnemigo01(),
-                "abanico3Balas" or "abanicoBalas" => Escena.Abanico3(),
-                "escudo" => Escena.PowerUp("PowerUpEscudo", "escudo"),
-                "nave" => GameObject.FindWithTag("Player"),
-                _ => Escena.Particulas(),
-            });
-        }
-        if (tipo == typeof(Ene03CAE)) prefab.AddComponent<SWS.splineMove>();
-        inspector?.Invoke(script);
+        GameObject prefab = Escena.Enemigo(tipo, x, y);
+        inspector?.Invoke(Script(prefab, tipo));
         return Crear(prefab, x, y);
     }
 

@@ -152,11 +152,11 @@ public class PruebasEnemigos : Prueba
     public void Los_disparos_enemigos_apuntan_se_abren_en_abanico_y_salen_de_la_pantalla()
     {
         Juego();
-        GameObject dirigida = Crear(Escena.Bala<BalaEnemigoDirigida>("BalaEnemigoDirigida", "BalaDirigida", 0.2f, 0.2f), 3, 0);
-        GameObject burbuja = Crear(Escena.Bala<BurbujaDirigida>("BurbujaDirigida", "BalaBurbuja", 0.3f, 0.3f), -3, 0);
-        Crear(Escena.Abanico3(), 6, 3);
-        Crear(Abanico<DisparoAbanico5>(), 6, 3);
-        Crear(Abanico<DisparoAbanico>(), 6, 3);
+        GameObject dirigida = Crear(Escena.BalaDirigida(), 3, 0);
+        GameObject burbuja = Crear(Escena.Burbuja(), -3, 0);
+        Crear(Escena.Abanico<DisparoAbanico3>(), 6, 3);
+        Crear(Escena.Abanico<DisparoAbanico5>(), 6, 3);
+        Crear(Escena.Abanico<DisparoAbanico>(), 6, 3);
         Host.Frame(2);
         Assert.Equal(15, Cuantos("BalaAbanico"));
         Assert.Equal(7, GameObject.FindGameObjectsWithTag("BalaAbanico").Select(b => b.GetComponent<Rigidbody2D>().velocity).Distinct().Count());
@@ -182,7 +182,7 @@ public class PruebasEnemigos : Prueba
     {
         Escena escena = Juego();
         escena.nave.transform.position = new Vector3(-8, -4, 0);
-        GameObject jefe = Jefe(tipo);
+        GameObject jefe = Crear(Escena.Jefe(tipo, Escena.Abanico<DisparoAbanico3>()), 0, 3);
         int disparos = 0;
         for (; disparos < 200 && oyente.Datos("addContinues").Count == 0; disparos++)
         {
@@ -207,29 +207,28 @@ public class PruebasEnemigos : Prueba
     public void Las_armas_de_los_jefes_disparan_y_su_escudo_para_los_disparos()
     {
         Escena escena = Juego();
-        GameObject temporizada = Escena.Prefab("Disparo01", "Untagged");
-        temporizada.AddComponent<Box1Disparo1>().bala = Escena.BalaEnemigo01();
-        GameObject apuntada = Escena.Prefab("Disparo02", "Untagged");
-        apuntada.AddComponent<Box1Disparo2>().bala = Escena.BalaEnemigo01();
-        Crear(temporizada, -5, 3);
-        Crear(apuntada, 5, 3);
-        Jefe(typeof(Boss02)).GetComponent<SWS.splineMove>().onStart = false;
+        // Both stay where they are, Box1 to the left.
+        GameObject box1 = Escena.Jefe(typeof(Box1), null);
+        box1.GetComponent<SWS.splineMove>().onStart = false;
+        Box1 armas = Crear(box1, -5, 3).GetComponent<Box1>();
+        GameObject boss02 = Escena.Jefe(typeof(Boss02), Escena.Abanico<DisparoAbanico3>());
+        boss02.GetComponent<SWS.splineMove>().onStart = false;
+        Crear(boss02, 0, 3);
         Segundos(6.1f);
+        float temporizada = armas.disparo01.transform.position.x, apuntada = armas.disparo02.transform.position.x;
         GameObject[] balas = GameObject.FindGameObjectsWithTag("BalaEnemigo");
-        Assert.Contains(balas, b => b.transform.position.x == -5);
-        Assert.DoesNotContain(balas, b => b.transform.position.x == 5);
+        Assert.Contains(balas, b => b.transform.position.x == temporizada);
+        Assert.DoesNotContain(balas, b => b.transform.position.x == apuntada);
         Assert.Equal(2, balas.Count(b => Math.Abs(b.transform.position.x) == 0.37f));
         Assert.True(Cuantos("BalaAbanico") >= 3);
-        escena.nave.transform.position = new Vector3(5, -4, 0);
+        escena.nave.transform.position = new Vector3(apuntada, -4, 0);
         Host.Frame();
-        Assert.Contains(GameObject.FindGameObjectsWithTag("BalaEnemigo"), b => b.transform.position.x == 5);
+        Assert.Contains(GameObject.FindGameObjectsWithTag("BalaEnemigo"), b => b.transform.position.x == apuntada);
 
-        GameObject escudo = Escena.Caja(Escena.Prefab("ColliderBoss02", "Untagged"), 1, 1, false);
-        escudo.AddComponent<ColliderBoss02>();
-        Crear(escudo, -3, -1);
-        Disparo("Bala", -3, -1);
-        Disparo("Bala2", -3, -1);
-        Disparo("misil", -3, -1);
+        Vector3 escudo = Host.ActiveObjects.Single(o => o.name == "ColliderBoss02").transform.position;
+        Disparo("Bala", escudo.x, escudo.y);
+        Disparo("Bala2", escudo.x, escudo.y);
+        Disparo("misil", escudo.x, escudo.y);
         Host.Frame();
         Assert.Equal(0, Cuantos("Bala") + Cuantos("Bala2") + Cuantos("misil"));
     }
@@ -240,9 +239,7 @@ public class PruebasEnemigos : Prueba
         Escena escena = Juego();
         escena.nave.transform.position = new Vector3(-8, -4, 0);
         GameObject meteo = Enemigo(typeof(Ene01Meteo), 0, 3);
-        GameObject halo = Escena.Caja(Escena.Prefab("HaloEne01Meteo", "Untagged"), 1.6f, 1.6f, true);
-        halo.AddComponent<HaloEne01Meteo>().padre = meteo;
-        halo = Crear(halo, 0, 3);
+        GameObject halo = Crear(Escena.HaloEne01Meteo(meteo), 0, 3);
         GameObject meteorito = Crear(Escena.Meteorito03Prefab(), 9, 0);
         meteorito.GetComponent<Meteorito03>().velocidadX = 4;
         Segundos(0.2f);
@@ -252,11 +249,7 @@ public class PruebasEnemigos : Prueba
         Host.Frame();
         Assert.Equal((700, 1), (meteo.GetComponent<Ene01Meteo>().vida, oyente.Datos("HayBala").Count));
 
-        GameObject grande = Escena.Caja(Escena.Prefab("Meteo02NoDestruye", "Meteorito"), 1, 1, true);
-        Meteo02NoDestruye partido = grande.AddComponent<Meteo02NoDestruye>();
-        partido.meteoritoMenor = Escena.Meteorito03Prefab();
-        partido.explosion = Escena.Explosion();
-        Crear(grande, 4, -1).GetComponent<Meteo02NoDestruye>().velocidadY = 0;
+        Crear(Escena.Meteo02Prefab(), 4, -1).GetComponent<Meteo02NoDestruye>().velocidadY = 0;
         Host.Frame();
         GameObject bala = Disparo("Bala", 4, -1.5f);
         bala.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
@@ -283,26 +276,20 @@ public class PruebasEnemigos : Prueba
     public void GiroEscudo_gira_y_absorbe_y_los_circulares_rodean_su_centro()
     {
         Juego();
-        GameObject giro = Escena.Caja(Escena.Prefab("GiroEscudo", "Untagged"), 1, 1, true);
-        giro.AddComponent<GiroEscudo>();
-        giro = Crear(giro, -5, 0);
+        // The centre stands on x = 0, where the inverse circle mirrors the other.
         GameObject centro = new GameObject("Centro");
-        centro.transform.position = new Vector3(1, 2, 0);
-        GameObject circular = new GameObject("Circular");
-        MovCircular movCircular = circular.AddComponent<MovCircular>();
-        movCircular.centro = centro.transform;
-        GameObject inverso = new GameObject("Inverso");
-        MovCircuInverso movInverso = inverso.AddComponent<MovCircuInverso>();
-        movInverso.centro = centro.transform;
-        movInverso.Xderecha = -1;
+        centro.transform.position = new Vector3(0, 2, 0);
+        GameObject circular = Crear(Escena.EscudoGiratorio(centro.transform, false), 0, 0);
+        GameObject inverso = Crear(Escena.EscudoGiratorio(centro.transform, true), 0, 0);
         Segundos(1);
-        Vector3 eje = giro.transform.rotation * new Vector3(1, 0, 0);
+        Vector3 eje = circular.transform.rotation * new Vector3(1, 0, 0);
         Assert.Equal(25, Mathf.Atan2(eje.y, eje.x) * Mathf.Rad2Deg, 0);
-        Assert.Equal(5, (circular.transform.position - centro.transform.position).magnitude, 3);
+        Assert.Equal(circular.GetComponent<MovCircular>().radio, (circular.transform.position - centro.transform.position).magnitude, 3);
         Assert.Equal((-circular.transform.position.x, circular.transform.position.y), (inverso.transform.position.x, inverso.transform.position.y));
 
-        Disparo("Bala", -5, 0);
-        Disparo("misil", -5, 0);
+        Vector3 escudo = circular.transform.position;
+        Disparo("Bala", escudo.x, escudo.y);
+        Disparo("misil", escudo.x, escudo.y);
         Host.Frame();
         Assert.Equal((0, 0, 1), (Cuantos("Bala"), Cuantos("misil"), oyente.Datos("HayBala").Count));
     }
@@ -314,37 +301,5 @@ public class PruebasEnemigos : Prueba
             if (campo.Name.StartsWith("fireRate")) campo.SetValue(script, ritmo);
             if (campo.Name.StartsWith("velocidad") && (velocidad == 0 || (float)campo.GetValue(script) == 0)) campo.SetValue(script, velocidad);
         }
-    }
-
-    static GameObject Abanico<T>() where T : MonoBehaviour, new()
-    {
-        GameObject abanico = Escena.Prefab(typeof(T).Name, "Untagged");
-        T disparo = abanico.AddComponent<T>();
-        foreach (FieldInfo campo in typeof(T).GetFields().Where(c => c.FieldType == typeof(GameObject)))
-        {
-            Type bala = typeof(Bala1).Assembly.GetType(char.ToUpper(campo.Name[0]) + campo.Name.Substring(1));
-            campo.SetValue(disparo, typeof(Escena).GetMethod("Bala").MakeGenericMethod(bala).Invoke(null, new object[] { bala.Name, "BalaAbanico", 0.2f, 0.2f }));
-        }
-        return abanico;
-    }
-
-    static GameObject Jefe(Type tipo)
-    {
-        GameObject jefe = Escena.Prefab(tipo.Name, "Enemigo");
-        jefe.AddComponent<PolygonCollider2D>().size = new Vector2(3, 2);
-        jefe.AddComponent<Rigidbody2D>();
-        jefe.AddComponent<SpriteRenderer>();
-        Escena.Sonido(jefe, false);
-        if (tipo == typeof(BOSS03)) jefe.AddComponent<SWS.bezierMove>(); else jefe.AddComponent<SWS.splineMove>();
-        jefe.GetComponent<SWS.splineMove>().waypoints = new[] { new Vector3(-3, 3, 0), new Vector3(3, 3, 0) };
-        MonoBehaviour script = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(tipo).Invoke(jefe, null);
-        foreach (FieldInfo campo in tipo.GetFields().Where(c => c.FieldType == typeof(GameObject)))
-        {
-            GameObject valor = campo.Name.StartsWith("disparo") ? Escena.Prefab(campo.Name, "Untagged")
-                : campo.Name == "bala" ? Escena.BalaEnemigo01() : campo.Name == "abanicoBala" ? Escena.Abanico3() : Escena.Explosion();
-            if (campo.Name.StartsWith("disparo")) valor.transform.parent = jefe.transform;
-            campo.SetValue(script, valor);
-        }
-        return Crear(jefe, 0, 3);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -13,6 +14,9 @@ public class PruebasJuego : Prueba
     {
         Escena escena = Juego();
         GameObject musica = Musica.musica.gameObject;
+        // The level card's sound, with sounds on and then off.
+        GameObject tarjeta = escena.emisor.GetComponent<Emitter>().camaraNiveles;
+        GameObject conSonido = Crear(tarjeta, 0, 0);
         Host.Frame();
         Assert.Equal(("ON", Color.green), (escena.textoSonidos.text, escena.textoSonidos.color));
 
@@ -20,8 +24,10 @@ public class PruebasJuego : Prueba
         escena.botonMusica.SendMessage("OnMouseUp");
         GameObject otraMusica = new GameObject("OtraMusica");
         otraMusica.AddComponent<Musica>();
+        GameObject sinSonido = Crear(tarjeta, 0, 0);
         ETCInput.PressButton("Fire");
         Host.Frame(2);
+        Assert.Equal((true, false), (conSonido.GetComponent<AudioSource>().isPlaying, sinSonido.GetComponent<AudioSource>().isPlaying));
         Assert.Equal(("OFF", Color.red), (escena.textoSonidos.text, escena.textoSonidos.color));
         Assert.Equal(("OFF", Color.red), (escena.textoMusica.text, escena.textoMusica.color));
         Assert.False(musica.GetComponent<AudioSource>().isPlaying);
@@ -119,7 +125,7 @@ public class PruebasJuego : Prueba
         Juego();
         GameObject cerca = Crear(Escena.Caja(Escena.Prefab("Enemigo", "Enemigo"), 0.3f, 0.3f, false), -3, 0);
         GameObject lejos = Crear(Escena.Caja(Escena.Prefab("Enemigo", "Enemigo"), 0.3f, 0.3f, false), 4, 2);
-        GameObject misil = Crear(Escena.Bala<MisilBuscaEnemigo>("Misil", "misil", 0.3f, 0.5f), 0, -3);
+        GameObject misil = Crear(Escena.Bala(typeof(MisilBuscaEnemigo), "misil", 0.3f, 0.5f), 0, -3);
         Segundos(1);
         Assert.True((misil.transform.position - cerca.transform.position).magnitude < 0.1f);
         Object.Destroy(cerca);
@@ -222,7 +228,7 @@ public class PruebasJuego : Prueba
     {
         Escena escena = Juego();
         GameObject burbuja = escena.nave.GetComponent<ControladorNave>().burbuja;
-        Crear(Escena.Bala<BurbujaDirigida>("BurbujaDirigida", "BalaBurbuja", 0.3f, 0.3f), 0, -1);
+        Crear(Escena.Burbuja(), 0, -1);
         Segundos(1);
         Assert.True(burbuja.activeSelf);
         ETCInput.SetFinger(1);
@@ -286,13 +292,54 @@ public class PruebasJuego : Prueba
         Segundos(3.9f);
         Assert.Equal((0, 1), (Cuantos("Enemigo"), Host.ActiveObjects.Count(o => o.name == "CamaraNiveles")));
         Segundos(0.2f);
-        Assert.Equal((1, 1, 4), (emitter.currentWave, Cuantos("Enemigo"), Cuantos("Meteorito")));
+        Assert.Equal((1, 5, 1), (emitter.currentWave, Cuantos("Enemigo"), Oleadas()));
         Matar();
-        Assert.Equal((2, 0), (emitter.currentWave, Cuantos("Meteorito")));
+        Assert.Equal((2, 0), (emitter.currentWave, Oleadas()));
         Segundos(4.1f);
-        Assert.Equal(1, Cuantos("Enemigo"));
+        Assert.Equal(5, Cuantos("Enemigo"));
         Matar();
         Assert.Equal(0, emitter.currentWave);
+    }
+
+    [Fact]
+    public void La_partida_trae_cada_clase_sus_lazarillos_la_columna_y_un_jefe_cada_25_oleadas()
+    {
+        Escena escena = Juego(76);
+        Emitter emitter = escena.emisor.GetComponent<Emitter>();
+        HashSet<string> vistos = new HashSet<string>();
+        // Away from the turrets that fire at the ship below them.
+        Vector3 aparte = escena.nave.transform.position = new Vector3(-7, -4, 0);
+        for (int oleada = 0; oleada < 76; oleada++)
+        {
+            Segundos(4.1f);
+            Assert.Equal(oleada, emitter.currentWave);
+            vistos.UnionWith(Host.ActiveObjects.Select(o => o.name));
+            if (oleada % 25 == 24) Assert.Contains(new[] { "Box1", "Boss02", "BOSS03" }[oleada / 25], vistos);
+            if (oleada is 5 or 7 or 9 or 12)
+            {
+                // Once its path ends, the leader speeds up the enemies that are left.
+                int avisos = oyente.Datos("velocidadEnemigo").Count;
+                Segundos(6);
+                Assert.Equal(avisos + 1, oyente.Datos("velocidadEnemigo").Count);
+                Assert.Contains(GameObject.FindGameObjectsWithTag("Enemigo"), e => e.GetComponent<Rigidbody2D>().velocity.x == 2);
+            }
+            if (oleada == 10)
+            {
+                escena.nave.transform.position = new Vector3(5, -4, 0);
+                Pulsar("FireLaser");
+                Segundos(1.5f);
+                Assert.Equal(new object[] { 12 }, oyente.Datos("incrementarPuntosconBonus"));
+                Assert.Equal(1, Cuantos("ExtraLife"));
+                escena.nave.transform.position = aparte;
+            }
+            Matar();
+        }
+        Assert.Equal(0, emitter.currentWave);
+        Assert.Subset(vistos, new HashSet<string> { "Enemigo01", "Enemigo01Nuevo", "Enemigo01SinMovimiento", "Enemigo02", "Enemigo02Nuevo",
+            "Ene02Oscilante", "Enemigo03", "Enemigo03Nuevo", "Enemigo03ArribaAbajo", "Enemigo03ConEscudo", "Enemigo03Guia", "Enemigo04",
+            "Enemigo04ArribaAbajo", "Enemigo04Nuevo", "Ene01Choca", "Ene03CAE", "Ene03CaeSinCamino", "Ene03Choca", "Ene03HaciaArriba",
+            "Ene04CaeSinCamino", "Ene04Choca", "E3ChocayCae", "E4ChocaArriba", "Ene01Meteo", "HaloEne01Meteo", "Meteorito03",
+            "Meteo02NoDestruye", "Lazarillo", "LazarilloNuevo", "GiroEscudo", "Box1", "Boss02", "ColliderBoss02", "BOSS03", "Aviso" });
     }
 
     [Fact]
@@ -313,8 +360,8 @@ public class PruebasJuego : Prueba
         Escena escena = Juego();
         escena.emisor.GetComponent<Emitter>().currentWave = 5;
         GameObject enemigo = Enemigo(typeof(Enemigo02), -3, 2);
-        GameObject lazarillo = Lazarillo<Lazarillo>(true);
-        GameObject nuevo = Lazarillo<LazarilloNuevo>(false);
+        GameObject lazarillo = Lazarillo<Lazarillo>();
+        GameObject nuevo = Lazarillo<LazarilloNuevo>();
         Segundos(1);
         Assert.Equal(new object[] { 2f }, oyente.Datos("velocidadEnemigo"));
         Assert.Equal(2, enemigo.GetComponent<Rigidbody2D>().velocity.x);
@@ -333,7 +380,7 @@ public class PruebasJuego : Prueba
         Escena escena = Juego();
         escena.emisor.GetComponent<Emitter>().currentWave = 6;
         Enemigo(typeof(Enemigo02), -3, 2);
-        Lazarillo<Lazarillo>(true);
+        Lazarillo<Lazarillo>();
         Segundos(1);
         Assert.Empty(oyente.Datos("velocidadEnemigo"));
     }
@@ -341,19 +388,8 @@ public class PruebasJuego : Prueba
     [Fact]
     public void La_pantalla_de_inicio_mueve_sus_enemigos_y_quita_los_pequenos()
     {
-        Juego();
-        GameObject grande = Escena.Prefab("EnemigoGrande", "Untagged");
-        grande.AddComponent<Rigidbody2D>();
-        grande.AddComponent<SpriteRenderer>();
-        grande.AddComponent<EnemigoGrandePantallaInicio>();
-        grande = Crear(grande, 5, 0);
-        GameObject peke = Escena.Caja(Escena.Prefab("EnemigoPeke", "enemigoPeke"), 0.3f, 0.3f, true);
-        peke.AddComponent<SpriteRenderer>();
-        peke.AddComponent<EnemigoPekePantallaInicio>();
-        GameObject creador = new GameObject("Creador");
-        creador.AddComponent<CreadorEnemigosPeke>().enemigoPekes = peke;
-        // Every small enemy crosses (4, -4), where the destroyer waits.
-        Escena.Caja(new GameObject("Destructor"), 1, 1, false).AddComponent<DestructorEnemigosPeke>().transform.position = new Vector3(4, -4, 0);
+        Escena.Inicio();
+        GameObject grande = Host.ActiveObjects.Single(o => o.name == "EnemigoGrande");
         Host.Frame(6);
         Assert.Equal(5, Cuantos("enemigoPeke"));
         Assert.Equal(new Vector2(3, -3), GameObject.FindWithTag("enemigoPeke").GetComponent<Rigidbody2D>().velocity);
@@ -469,6 +505,8 @@ public class PruebasJuego : Prueba
         }
     }
 
+    static int Oleadas() => Host.ActiveObjects.Count(o => o.GetComponent<WaveScript>() != null);
+
     static void Matar()
     {
         foreach (GameObject enemigo in GameObject.FindGameObjectsWithTag("Enemigo"))
@@ -478,13 +516,6 @@ public class PruebasJuego : Prueba
         Host.Frame(2);
     }
 
-    static GameObject Lazarillo<T>(bool alEmpezar) where T : MonoBehaviour, new()
-    {
-        GameObject lazarillo = Escena.Caja(Escena.Prefab("Lazarillo", "Untagged"), 0.5f, 0.5f, true);
-        SWS.splineMove camino = lazarillo.AddComponent<SWS.splineMove>();
-        camino.waypoints = new[] { new Vector3(1, 4, 0) };
-        camino.onStart = alEmpezar;
-        lazarillo.AddComponent<T>();
-        return Crear(lazarillo, 0, 4);
-    }
+    static GameObject Lazarillo<T>() where T : MonoBehaviour, new() =>
+        Crear(Escena.Lazarillo<T>(new Vector3(0, 4, 0), new Vector3(1, 4, 0)), 0, 4);
 }

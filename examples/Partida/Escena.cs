@@ -1,8 +1,12 @@
+using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// Builds the play scene in code, as the Unity scene holds it: the game's own components with
-/// their public fields filled as the inspector would. Art and sound are blank placeholders.
+/// Builds the play scene and the title screen in code, as the Unity scenes hold them: the game's
+/// own components with their public fields filled as the inspector would. Art and sound are blank
+/// placeholders.
 /// </summary>
 public class Escena
 {
@@ -10,28 +14,15 @@ public class Escena
     public TextMesh textoSonidos, textoMusica;
 
     /// <summary>
-    /// The scene with the Emitter's waves cycling ordinary enemies, meteors and the Box1 boss.
+    /// The play scene. The Emitter's waves go through the fifteen kinds of Oleadas() in each stage
+    /// of 25, the kinds past the fifteenth coming round again, and the stage's boss closes it:
+    /// Box1 on wave 24, Boss02 on 49 and BOSS03 on 74.
     /// </summary>
     public static Escena Construir(int oleadas = 76)
     {
-        Escena e = new Escena();
-        e.camara = Objeto("Main Camera", "MainCamera", 0, 0);
-        e.camara.transform.position = new Vector3(0, 0, -10);
-        Camera camara = e.camara.AddComponent<Camera>();
-        camara.orthographicSize = 5.35f;
-        camara.aspect = 19f / 10.7f;
-
-        e.estado = Objeto("EstadoJuego", "Untagged", 0, 0);
-        e.estado.AddComponent<EstadoJuego>();
+        Escena e = Comun();
         GameObject manager = Objeto("Manager", "Untagged", 0, 0);
         manager.AddComponent<Manager>();
-        GameObject musica = Objeto("Musica", "Untagged", 0, 0);
-        Sonido(musica, true);
-        musica.AddComponent<Musica>();
-        e.botonSonido = Objeto("BotonSonido", "Untagged", -8, 4.5f);
-        e.botonSonido.AddComponent<CambiarSonido>();
-        e.botonMusica = Objeto("BotonMusica", "Untagged", -7, 4.5f);
-        e.botonMusica.AddComponent<CambiarMusica>();
 
         e.pausa = Objeto("CamaraPausa", "Untagged", 0, 20);
         CamaraPAUSA camaraPausa = e.pausa.AddComponent<CamaraPAUSA>();
@@ -85,20 +76,80 @@ public class Escena
         GameObject lateralIzquierdo = Caja(Objeto("LateralIzquierdo", "Laterales", -9.3f, 0), 0.4f, 12, false);
         GameObject lateralDerecho = Caja(Objeto("LateralDerecho", "Laterales", 9.3f, 0), 0.4f, 12, false);
 
+        // Activated in the scene's order, so each Awake finds what it reads.
+        foreach (GameObject objeto in new[] { manager, e.pausa, e.anuncios, servicios, e.juego, e.vidas, e.gameOver,
+            lateralIzquierdo, lateralDerecho, e.nave, e.joystick })
+        {
+            objeto.SetActive(true);
+        }
+
+        // Built once the ship is in the scene, for the enemies that aim at it.
         e.emisor = Objeto("Emitter", "Emitter", 0, 0);
         Emitter emitter = e.emisor.AddComponent<Emitter>();
+        // The level's card hides after 3 s; its sound plays only with sounds on.
         emitter.camaraNiveles = Prefab("CamaraNiveles", "Untagged");
         emitter.camaraNiveles.AddComponent<MensajeAutodestruible>();
-        GameObject[] tipos = { OleadaEnemigos(), OleadaMeteoritos(), OleadaJefe() };
+        Sonido(emitter.camaraNiveles, false);
+        emitter.camaraNiveles.AddComponent<ControlarSonido>();
+        GameObject[] tipos = Oleadas();
+        GameObject[] jefes = { OleadaJefe(Jefe(typeof(Box1), null)), OleadaJefe(Jefe(typeof(Boss02), Abanico<DisparoAbanico5>())),
+            OleadaJefe(Jefe(typeof(BOSS03), Abanico<DisparoAbanico>())) };
         emitter.waves = new GameObject[oleadas];
         for (int i = 0; i < oleadas; i++)
         {
-            emitter.waves[i] = tipos[i % tipos.Length];
+            emitter.waves[i] = i % 25 == 24 ? jefes[i / 25] : tipos[i % 25 % tipos.Length];
         }
+        e.emisor.SetActive(true);
+        return e;
+    }
 
-        // Activated in the scene's order, so each Awake finds what it reads.
-        foreach (GameObject objeto in new[] { e.camara, e.estado, manager, musica, e.botonSonido, e.botonMusica, e.pausa, e.anuncios,
-            servicios, e.juego, e.vidas, e.gameOver, lateralIzquierdo, lateralDerecho, e.nave, e.joystick, e.emisor })
+    /// <summary>
+    /// The title screen: the big enemy that bobs, the five small ones sent down one diagonal every
+    /// 7 s and, where they leave, what removes them.
+    /// </summary>
+    public static Escena Inicio()
+    {
+        Escena e = Comun();
+        GameObject grande = Objeto("EnemigoGrande", "Untagged", 5, 0);
+        grande.AddComponent<Rigidbody2D>();
+        grande.AddComponent<SpriteRenderer>();
+        grande.AddComponent<EnemigoGrandePantallaInicio>();
+        GameObject peke = Caja(Prefab("EnemigoPeke", "enemigoPeke"), 0.3f, 0.3f, true);
+        peke.AddComponent<SpriteRenderer>();
+        peke.AddComponent<EnemigoPekePantallaInicio>();
+        GameObject creador = Objeto("CreadorEnemigosPeke", "Untagged", 0, 0);
+        creador.AddComponent<CreadorEnemigosPeke>().enemigoPekes = peke;
+        GameObject destructor = Caja(Objeto("DestructorEnemigosPeke", "Untagged", 4, -4), 1, 1, false);
+        destructor.AddComponent<DestructorEnemigosPeke>();
+        foreach (GameObject objeto in new[] { grande, creador, destructor })
+        {
+            objeto.SetActive(true);
+        }
+        return e;
+    }
+
+    /// <summary>
+    /// What both scenes hold: the camera, the saved state, the music and the sound and music buttons.
+    /// </summary>
+    static Escena Comun()
+    {
+        Escena e = new Escena();
+        e.camara = Objeto("Main Camera", "MainCamera", 0, 0);
+        e.camara.transform.position = new Vector3(0, 0, -10);
+        Camera camara = e.camara.AddComponent<Camera>();
+        camara.orthographicSize = 5.35f;
+        camara.aspect = 19f / 10.7f;
+
+        e.estado = Objeto("EstadoJuego", "Untagged", 0, 0);
+        e.estado.AddComponent<EstadoJuego>();
+        GameObject musica = Objeto("Musica", "Untagged", 0, 0);
+        Sonido(musica, true);
+        musica.AddComponent<Musica>();
+        e.botonSonido = Objeto("BotonSonido", "Untagged", -8, 4.5f);
+        e.botonSonido.AddComponent<CambiarSonido>();
+        e.botonMusica = Objeto("BotonMusica", "Untagged", -7, 4.5f);
+        e.botonMusica.AddComponent<CambiarMusica>();
+        foreach (GameObject objeto in new[] { e.camara, e.estado, musica, e.botonSonido, e.botonMusica })
         {
             objeto.SetActive(true);
         }
@@ -115,17 +166,17 @@ public class Escena
         nave.AddComponent<Rigidbody2D>();
 
         Disparar disparar = nave.AddComponent<Disparar>();
-        disparar.bala = Bala<Bala1>("Bala1", "Bala", 0.2f, 0.4f);
-        disparar.balaIzquierda = Bala<Bala1>("BalaIzquierda", "Bala", 0.2f, 0.4f);
-        disparar.balaDerecha = Bala<BalaNaveDerecha>("BalaDerecha", "Bala", 0.2f, 0.4f);
-        disparar.bala2 = Bala<Bala2>("Bala2", "Bala2", 0.4f, 1);
+        disparar.bala = Bala(typeof(Bala1), "Bala", 0.2f, 0.4f);
+        disparar.balaIzquierda = Bala(typeof(Bala1), "Bala", 0.2f, 0.4f);
+        disparar.balaDerecha = Bala(typeof(BalaNaveDerecha), "Bala", 0.2f, 0.4f);
+        disparar.bala2 = Bala(typeof(Bala2), "Bala2", 0.4f, 1);
         Bala2 laser = disparar.bala2.GetComponent<Bala2>();
         laser.bonus = PowerUp("Bonus", "Untagged");
         laser.escudo = PowerUp("PowerUpEscudo", "escudo");
         laser.bonusBalasAbanico = PowerUp("BonusDisparo", "BonusDisparo");
         laser.bonusDisparoDoble = PowerUp("PowerUpDisparoDoble", "PowerUpDisparoDoble");
         laser.vidaExtra = PowerUp("ExtraLife", "ExtraLife");
-        disparar.misil = Bala<MisilBuscaEnemigo>("Misil", "misil", 0.3f, 0.5f);
+        disparar.misil = Bala(typeof(MisilBuscaEnemigo), "misil", 0.3f, 0.5f);
 
         ControladorNave controladorNave = nave.AddComponent<ControladorNave>();
         controladorNave.juego = controlador;
@@ -152,46 +203,192 @@ public class Escena
     }
 
     /// <summary>
-    /// Three Enemigo03 and an Enemigo01 with its three-bullet fan.
+    /// The fifteen kinds of wave, the ordinary ones first: every enemy class with its shots, the
+    /// leaders (LazarilloNuevo on wave 3, Lazarillo on 5, 7, 9 and 12, with enemies that take the
+    /// speed it posts), the meteors, a column of twelve for the laser and the spinning shields.
     /// </summary>
-    static GameObject OleadaEnemigos()
+    static GameObject[] Oleadas()
     {
-        GameObject oleada = Prefab("OleadaEnemigos", "Untagged");
-        oleada.AddComponent<WaveScript>();
-        for (int i = -1; i <= 1; i++)
+        GameObject[] o = Enumerable.Range(0, 15).Select(i => Oleada("Oleada" + i)).ToArray();
+        Fila(o[0], 3, null, typeof(Enemigo03), typeof(Enemigo03), typeof(Enemigo03));
+        Fila(o[0], 4.2f, null, typeof(Enemigo01));
+        Fila(o[1], 3.5f, null, typeof(Enemigo02), typeof(Enemigo02), typeof(Enemigo02));
+        Fila(o[1], 2, BalaDirigida(), typeof(Enemigo04), typeof(Enemigo04));
+        Fila(o[2], 4.2f, Abanico<DisparoAbanico5>(), typeof(Enemigo01Nuevo));
+        Fila(o[2], 3, null, typeof(Enemigo02Nuevo), typeof(Enemigo03Nuevo), typeof(Enemigo03Nuevo), typeof(Enemigo02Nuevo));
+        Parte(o[3], Lazarillo<LazarilloNuevo>(new Vector3(-8, 5, 0), new Vector3(8, 5, 0)));
+        Fila(o[3], 4.5f, null, typeof(Enemigo03Guia));
+        Fila(o[3], 3, BalaDirigida(), typeof(Enemigo04Nuevo), typeof(Enemigo04Nuevo), typeof(Enemigo04Nuevo));
+        // Three on one path, one behind the other, each stopping at its own place.
+        for (int i = 0; i < 3; i++)
         {
-            GameObject enemigo03 = Enemigo03Prefab();
-            enemigo03.transform.position = new Vector3(4 * i, 3, 0);
-            enemigo03.transform.parent = oleada.transform;
+            Parte(o[4], Enemigo(typeof(Ene03CAE), -6 - 1.5f * i, 4)).GetComponent<SWS.splineMove>().waypoints =
+                new[] { new Vector3(6, 4, 0), new Vector3(6, 2, 0), new Vector3(-6, 2, 0), new Vector3(-2 + 2 * i, 3, 0) };
         }
-        GameObject enemigo01 = Enemigo<Enemigo01>("Enemigo01", 0, 4.2f, 0.8f);
-        enemigo01.GetComponent<Enemigo01>().efectoParticulas = Particulas();
-        enemigo01.GetComponent<Enemigo01>().abanico3Balas = Abanico3();
-        enemigo01.transform.parent = oleada.transform;
-        return oleada;
+        Fila(o[4], 1, null, typeof(Enemigo03ConEscudo));
+        Parte(o[5], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Fila(o[5], 3.5f, null, typeof(Ene02Oscilante), typeof(Ene02Oscilante));
+        Fila(o[5], 2, null, typeof(Enemigo03), typeof(Enemigo03));
+        // Side by side, so they turn at each other.
+        Fila(o[6], 3.5f, null, typeof(Ene03Choca), typeof(Ene04Choca), typeof(Ene03Choca), typeof(Ene04Choca));
+        Fila(o[6], 2, Abanico<DisparoAbanico>(), typeof(Ene01Choca), typeof(Ene01Choca));
+        Parte(o[7], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Fila(o[7], 3, null, typeof(Enemigo03ArribaAbajo), typeof(Enemigo04ArribaAbajo), typeof(Enemigo03ArribaAbajo), typeof(Enemigo04ArribaAbajo));
+        Fila(o[8], 3.5f, null, typeof(Ene03CaeSinCamino), typeof(Ene03CaeSinCamino), typeof(Ene03CaeSinCamino));
+        Fila(o[8], 2, null, typeof(Ene04CaeSinCamino), typeof(Ene04CaeSinCamino));
+        Parte(o[9], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Fila(o[9], 3.5f, null, typeof(Enemigo04), typeof(Enemigo04));
+        Parte(o[9], Meteo02Prefab()).transform.position = new Vector3(-4, 0, 0);
+        Parte(o[9], Meteo02Prefab()).transform.position = new Vector3(4, 0, 0);
+        // Twelve in one column: the laser that passes them all earns the extra life.
+        for (int i = 0; i < 12; i++)
+        {
+            Parte(o[10], Enemigo(typeof(Enemigo01SinMovimiento), 5, -1.5f + 0.5f * i));
+        }
+        // Only with its own kind: it asks the enemy it meets for its health.
+        Fila(o[11], 3, null, typeof(E3ChocayCae), typeof(E3ChocayCae), typeof(E3ChocayCae), typeof(E3ChocayCae));
+        Parte(o[12], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Fila(o[12], 1.5f, null, typeof(E4ChocaArriba), typeof(E4ChocaArriba));
+        Fila(o[12], 4, Burbuja(), typeof(Enemigo02));
+        GameObject meteo = Parte(o[13], Enemigo(typeof(Ene01Meteo), 0, 3));
+        Parte(o[13], HaloEne01Meteo(meteo));
+        for (int i = 0; i < 4; i++)
+        {
+            Parte(o[13], Meteorito03Prefab()).transform.position = new Vector3(-6 + 4 * i, 1, 0);
+        }
+        // The centre stands on x = 0, where the inverse circle mirrors the other.
+        GameObject centro = Parte(o[14], Enemigo(typeof(Enemigo01SinMovimiento), 0, 3));
+        Parte(o[14], EscudoGiratorio(centro.transform, false));
+        Parte(o[14], EscudoGiratorio(centro.transform, true));
+        Fila(o[14], 0, null, typeof(Ene03HaciaArriba), typeof(Ene03HaciaArriba));
+        return o;
     }
 
     /// <summary>
-    /// Ene01Meteo with its halo and four Meteorito03.
+    /// A boss's wave, with the warning that shows for its first 8 s.
     /// </summary>
-    static GameObject OleadaMeteoritos()
+    static GameObject OleadaJefe(GameObject jefe)
     {
-        GameObject oleada = Prefab("OleadaMeteoritos", "Untagged");
-        oleada.AddComponent<WaveScript>();
-        GameObject meteo = Enemigo<Ene01Meteo>("Ene01Meteo", 0, 3, 0.8f);
-        meteo.GetComponent<Ene01Meteo>().efectoParticulas = Particulas();
-        meteo.GetComponent<Ene01Meteo>().abanico3Balas = Abanico3();
-        meteo.transform.parent = oleada.transform;
-        GameObject halo = Caja(Prefab("HaloEne01Meteo", "Untagged"), 1.6f, 1.6f, true);
-        halo.AddComponent<HaloEne01Meteo>().padre = meteo;
-        halo.transform.parent = oleada.transform;
-        for (int i = 0; i < 4; i++)
-        {
-            GameObject meteorito = Meteorito03Prefab();
-            meteorito.transform.position = new Vector3(-6 + 4 * i, 1, 0);
-            meteorito.transform.parent = oleada.transform;
-        }
+        GameObject oleada = Oleada("Oleada" + jefe.name);
+        Parte(oleada, jefe);
+        Pieza(oleada, "Aviso", 0, 0).AddComponent<DestruirAviso>();
         return oleada;
+    }
+
+    static GameObject Oleada(string nombre)
+    {
+        GameObject oleada = Prefab(nombre, "Untagged");
+        oleada.AddComponent<WaveScript>();
+        return oleada;
+    }
+
+    static GameObject Parte(GameObject oleada, GameObject parte)
+    {
+        parte.transform.parent = oleada.transform;
+        return parte;
+    }
+
+    /// <summary>
+    /// A row of enemies 3 apart, centred on x = 0, with the same shot.
+    /// </summary>
+    static void Fila(GameObject oleada, float y, GameObject disparo, params Type[] tipos)
+    {
+        for (int i = 0; i < tipos.Length; i++)
+        {
+            Parte(oleada, Enemigo(tipos[i], 3 * i - 1.5f * (tipos.Length - 1), y, disparo));
+        }
+    }
+
+    /// <summary>
+    /// An enemy prefab: the script, a body, a box, a sprite and a sound, tagged "Enemigo", with its
+    /// fields filled as the inspector would: its shot (a bullet, or a fan for the fan fields; an
+    /// enemy bullet or a three-bullet fan when none is given), the particles, the shield it drops,
+    /// its hidden halo, the ship it aims at, and a speed of 1 where the script leaves it at 0.
+    /// Ene03CAE gets the mover of its path.
+    /// </summary>
+    public static GameObject Enemigo(Type tipo, float x, float y, GameObject disparo = null)
+    {
+        GameObject enemigo = Caja(Prefab(tipo.Name, "Enemigo"), 0.8f, 0.8f, true);
+        enemigo.transform.position = new Vector3(x, y, 0);
+        enemigo.AddComponent<SpriteRenderer>();
+        Sonido(enemigo, false);
+        MonoBehaviour script = Agregar(enemigo, tipo);
+        foreach (FieldInfo campo in tipo.GetFields())
+        {
+            if (campo.Name == "velocidad" && (float)campo.GetValue(script) == 0) campo.SetValue(script, 1f);
+            if (campo.FieldType != typeof(GameObject)) continue;
+            campo.SetValue(script, campo.Name switch
+            {
+                "bala" => disparo ?? BalaEnemigo01(),
+                "abanico3Balas" or "abanicoBalas" => disparo ?? Abanico<DisparoAbanico3>(),
+                "escudo" => PowerUp("PowerUpEscudo", "escudo"),
+                "nave" => GameObject.FindWithTag("Player"),
+                "Halo" => Pieza(enemigo, "Halo", 0, 0),
+                _ => Particulas(),
+            });
+        }
+        // The halo shows once the enemy has grown.
+        if (script is Ene02Oscilante oscilante) oscilante.Halo.SetActive(false);
+        if (script is Ene03CAE) enemigo.AddComponent<SWS.splineMove>();
+        return enemigo;
+    }
+
+    /// <summary>
+    /// A boss prefab on its path (BOSS03's a bezier), with its shots, its explosions and its five
+    /// guns, which on Box1 fire by themselves: on a timer and at the ship below, in turn. Boss02
+    /// has a part below it that soaks the player's shots.
+    /// </summary>
+    public static GameObject Jefe(Type tipo, GameObject abanico)
+    {
+        GameObject jefe = Prefab(tipo.Name, "Enemigo");
+        jefe.transform.position = new Vector3(0, 3, 0);
+        jefe.AddComponent<PolygonCollider2D>().size = new Vector2(3, 2);
+        jefe.AddComponent<Rigidbody2D>();
+        jefe.AddComponent<SpriteRenderer>();
+        Sonido(jefe, false);
+        SWS.splineMove camino = tipo == typeof(BOSS03) ? jefe.AddComponent<SWS.bezierMove>() : jefe.AddComponent<SWS.splineMove>();
+        camino.waypoints = new[] { new Vector3(-4, 3, 0), new Vector3(4, 3, 0), new Vector3(0, 3, 0) };
+        camino.speed = 1.5f;
+        MonoBehaviour script = Agregar(jefe, tipo);
+        GameObject bala = BalaEnemigo01();
+        int armas = 0;
+        foreach (FieldInfo campo in tipo.GetFields().Where(c => c.FieldType == typeof(GameObject)))
+        {
+            GameObject valor = campo.Name == "bala" ? bala : campo.Name == "abanicoBala" ? abanico : Explosion();
+            if (campo.Name.StartsWith("disparo"))
+            {
+                valor = Pieza(jefe, campo.Name, -1.2f + 0.6f * armas, -0.8f);
+                if (script is Box1 && armas % 2 == 0) valor.AddComponent<Box1Disparo1>().bala = bala;
+                else if (script is Box1) valor.AddComponent<Box1Disparo2>().bala = bala;
+                armas++;
+            }
+            campo.SetValue(script, valor);
+        }
+        if (script is Boss02) Caja(Pieza(jefe, "ColliderBoss02", 0, -1.6f), 1.5f, 0.4f, false).AddComponent<ColliderBoss02>();
+        return jefe;
+    }
+
+    /// <summary>
+    /// A wave's leader on its path from the first point; LazarilloNuevo starts its own path later.
+    /// </summary>
+    public static GameObject Lazarillo<T>(params Vector3[] puntos) where T : MonoBehaviour, new()
+    {
+        GameObject lazarillo = Caja(Prefab(typeof(T).Name, "Untagged"), 0.5f, 0.5f, true);
+        lazarillo.transform.position = puntos[0];
+        SWS.splineMove camino = lazarillo.AddComponent<SWS.splineMove>();
+        camino.waypoints = puntos;
+        camino.speed = 3;
+        camino.onStart = typeof(T) != typeof(LazarilloNuevo);
+        lazarillo.AddComponent<T>();
+        return lazarillo;
+    }
+
+    public static GameObject HaloEne01Meteo(GameObject padre)
+    {
+        GameObject halo = Caja(Prefab("HaloEne01Meteo", "Untagged"), 1.6f, 1.6f, true);
+        halo.transform.position = padre.transform.position;
+        halo.AddComponent<HaloEne01Meteo>().padre = padre;
+        return halo;
     }
 
     public static GameObject Meteorito03Prefab()
@@ -202,92 +399,71 @@ public class Escena
         return meteorito;
     }
 
-    /// <summary>
-    /// The Box1 boss on its path, with its five guns.
-    /// </summary>
-    static GameObject OleadaJefe()
+    public static GameObject Meteo02Prefab()
     {
-        GameObject oleada = Prefab("OleadaJefe", "Untagged");
-        oleada.AddComponent<WaveScript>();
-        GameObject jefe = Prefab("Box1", "Enemigo");
-        jefe.transform.position = new Vector3(0, 3, 0);
-        jefe.AddComponent<PolygonCollider2D>().size = new Vector2(3, 2);
-        jefe.AddComponent<Rigidbody2D>();
-        jefe.AddComponent<SpriteRenderer>();
-        Sonido(jefe, false);
-        jefe.AddComponent<Box1>();
-        SWS.splineMove camino = jefe.AddComponent<SWS.splineMove>();
-        camino.waypoints = new[] { new Vector3(-4, 3, 0), new Vector3(4, 3, 0), new Vector3(0, 3, 0) };
-        camino.speed = 1.5f;
-        Box1 box1 = jefe.GetComponent<Box1>();
-        box1.efectoExplosion = Explosion();
-        box1.explosionFinal = Explosion();
-        GameObject bala = BalaEnemigo01();
-        GameObject[] armas = new GameObject[5];
-        for (int i = 0; i < 5; i++)
+        GameObject meteorito = Caja(Prefab("Meteo02NoDestruye", "Meteorito"), 1, 1, true);
+        meteorito.AddComponent<SpriteRenderer>();
+        Meteo02NoDestruye partido = meteorito.AddComponent<Meteo02NoDestruye>();
+        partido.meteoritoMenor = Meteorito03Prefab();
+        partido.explosion = Explosion();
+        return meteorito;
+    }
+
+    /// <summary>
+    /// A spinning shield that circles its centre; the inverse one mirrors the circle about x = 0.
+    /// </summary>
+    public static GameObject EscudoGiratorio(Transform centro, bool inverso)
+    {
+        GameObject escudo = Caja(Prefab("GiroEscudo", "escudoEnemigo"), 1, 1, true);
+        escudo.AddComponent<SpriteRenderer>();
+        escudo.AddComponent<GiroEscudo>();
+        if (inverso)
         {
-            armas[i] = Prefab("Disparo0" + (i + 1), "Untagged");
-            armas[i].transform.position = new Vector3(-1.2f + 0.6f * i, 2.2f, 0);
-            armas[i].transform.parent = jefe.transform;
-            if (i % 2 == 0)
-            {
-                armas[i].AddComponent<Box1Disparo1>().bala = bala;
-            }
-            else
-            {
-                armas[i].AddComponent<Box1Disparo2>().bala = bala;
-            }
+            MovCircuInverso circulo = escudo.AddComponent<MovCircuInverso>();
+            circulo.centro = centro;
+            circulo.radio = 1.5f;
+            circulo.velocidad = 2;
+            circulo.Xderecha = -1;
         }
-        box1.disparo01 = armas[0];
-        box1.disparo02 = armas[1];
-        box1.disparo03 = armas[2];
-        box1.disparo04 = armas[3];
-        box1.disparo05 = armas[4];
-        jefe.transform.parent = oleada.transform;
-        return oleada;
+        else
+        {
+            MovCircular circulo = escudo.AddComponent<MovCircular>();
+            circulo.centro = centro;
+            circulo.radio = 1.5f;
+            circulo.velocidad = 2;
+        }
+        return escudo;
     }
 
-    public static GameObject Enemigo03Prefab()
-    {
-        GameObject enemigo = Enemigo<Enemigo03>("Enemigo03", 0, 0, 0.8f);
-        enemigo.GetComponent<Enemigo03>().efectoParticulas = Particulas();
-        enemigo.GetComponent<Enemigo03>().bala = BalaEnemigo01();
-        return enemigo;
-    }
+    public static GameObject BalaEnemigo01() => Bala(typeof(BalaEnemigo01), "BalaEnemigo", 0.2f, 0.2f);
+
+    public static GameObject BalaDirigida() => Bala(typeof(BalaEnemigoDirigida), "BalaDirigida", 0.2f, 0.2f);
+
+    public static GameObject Burbuja() => Bala(typeof(BurbujaDirigida), "BalaBurbuja", 0.3f, 0.3f);
 
     /// <summary>
-    /// An enemy prefab: the script, a body, a box, a sprite and a sound, tagged "Enemigo".
+    /// A fan prefab: each of its bullet fields holds the bullet class of that name.
     /// </summary>
-    public static GameObject Enemigo<T>(string nombre, float x, float y, float lado) where T : MonoBehaviour, new()
+    public static GameObject Abanico<T>() where T : MonoBehaviour, new()
     {
-        GameObject enemigo = Caja(Prefab(nombre, "Enemigo"), lado, lado, true);
-        enemigo.transform.position = new Vector3(x, y, 0);
-        enemigo.AddComponent<SpriteRenderer>();
-        Sonido(enemigo, false);
-        enemigo.AddComponent<T>();
-        return enemigo;
-    }
-
-    public static GameObject BalaEnemigo01() => Bala<BalaEnemigo01>("BalaEnemigo01", "BalaEnemigo", 0.2f, 0.2f);
-
-    public static GameObject Abanico3()
-    {
-        GameObject abanico = Prefab("DisparoAbanico3", "Untagged");
-        DisparoAbanico3 disparo = abanico.AddComponent<DisparoAbanico3>();
-        disparo.balaCentro = Bala<BalaCentro>("BalaCentro", "BalaAbanico", 0.2f, 0.2f);
-        disparo.balaIzquierda = Bala<BalaIzquierda>("BalaIzquierda", "BalaAbanico", 0.2f, 0.2f);
-        disparo.balaDerecha = Bala<BalaDerecha>("BalaDerecha", "BalaAbanico", 0.2f, 0.2f);
+        GameObject abanico = Prefab(typeof(T).Name, "Untagged");
+        T disparo = abanico.AddComponent<T>();
+        foreach (FieldInfo campo in typeof(T).GetFields().Where(c => c.FieldType == typeof(GameObject)))
+        {
+            Type bala = typeof(T).Assembly.GetType(char.ToUpper(campo.Name[0]) + campo.Name.Substring(1));
+            campo.SetValue(disparo, Bala(bala, "BalaAbanico", 0.2f, 0.2f));
+        }
         return abanico;
     }
 
     /// <summary>
     /// A shot prefab: its script, a body, a box and a sound that plays on awake.
     /// </summary>
-    public static GameObject Bala<T>(string nombre, string tag, float ancho, float alto) where T : MonoBehaviour, new()
+    public static GameObject Bala(Type tipo, string tag, float ancho, float alto)
     {
-        GameObject bala = Caja(Prefab(nombre, tag), ancho, alto, true);
+        GameObject bala = Caja(Prefab(tipo.Name, tag), ancho, alto, true);
         Sonido(bala, true);
-        bala.AddComponent<T>();
+        Agregar(bala, tipo);
         return bala;
     }
 
@@ -336,6 +512,16 @@ public class Escena
         return hijo;
     }
 
+    /// <summary>
+    /// A part of a prefab, which goes with it into the scene.
+    /// </summary>
+    static GameObject Pieza(GameObject padre, string nombre, float x, float y)
+    {
+        GameObject pieza = Prefab(nombre, "Untagged");
+        pieza.transform.position = padre.transform.position + new Vector3(x, y, 0);
+        return Parte(padre, pieza);
+    }
+
     public static GameObject Prefab(string nombre, string tag)
     {
         GameObject prefab = Host.Prefab(nombre);
@@ -359,4 +545,8 @@ public class Escena
         fuente.clip = new AudioClip { length = 0.5f };
         fuente.playOnAwake = alDespertar;
     }
+
+    // AddComponent for a class chosen at run time, as the inspector adds any script.
+    static MonoBehaviour Agregar(GameObject objeto, Type tipo) =>
+        (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(tipo).Invoke(objeto, null);
 }

@@ -4,16 +4,17 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The start: builds the play scene, then plays it from commands read one a line from standard
-/// input, as Unity's player runs the scene with a finger on the screen.
+/// The start: builds the play scene (or, given "inicio", the title screen), then plays it from
+/// commands read one a line from standard input, as Unity's player runs the scene with a finger
+/// on the screen.
 /// </summary>
 public static class Program
 {
     const string Comandos = "comandos: eje X (-1 a 1, 0 suelta) | pulsar Fire|FireLaser|Misiles | frames N | clic sonido|musica | ver";
 
-    public static void Main()
+    public static void Main(string[] args)
     {
-        Escena escena = Escena.Construir();
+        Escena escena = args.Length > 0 && args[0] == "inicio" ? Escena.Inicio() : Escena.Construir();
         Avisos avisos = new GameObject("Avisos").AddComponent<Avisos>();
         foreach (string nombre in Avisos.Nombres)
         {
@@ -57,12 +58,18 @@ public static class Program
 
     static void Ver(Escena escena)
     {
+        string etiquetas = string.Join(" ", Host.ActiveObjects.Where(o => o.tag != "Untagged").GroupBy(o => o.tag)
+            .OrderBy(g => g.Key, StringComparer.Ordinal).Select(g => g.Key + "=" + g.Count()));
+        // The title screen has no ship.
+        if (escena.nave == null)
+        {
+            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "tiempo {0:0.00} | {1}", Time.time, etiquetas));
+            return;
+        }
         ControladorJuego juego = escena.juego.GetComponent<ControladorJuego>();
         Disparar disparar = escena.nave.GetComponent<Disparar>();
         EstadoJuego estado = EstadoJuego.estadoJuego;
         Vector3 posicion = escena.nave.transform.position;
-        string etiquetas = string.Join(" ", Host.ActiveObjects.Where(o => o.tag != "Untagged").GroupBy(o => o.tag)
-            .OrderBy(g => g.Key, StringComparer.Ordinal).Select(g => g.Key + "=" + g.Count()));
         Console.WriteLine(string.Format(CultureInfo.InvariantCulture,
             "tiempo {0:0.00} | oleada {1} | nave ({2:0.00}, {3:0.00}) {4} | vidas {5} continues {6} | laser {7} misiles {8} | sonidos {9} {10} | music {11} {12} | {13}",
             Time.time, escena.emisor.GetComponent<Emitter>().currentWave, posicion.x, posicion.y,

@@ -210,6 +210,7 @@ public class Escena
     static GameObject[] Oleadas()
     {
         GameObject[] o = Enumerable.Range(0, 15).Select(i => Oleada("Oleada" + i)).ToArray();
+        Vector3[] camino = { new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0) };
         Fila(o[0], 3, null, typeof(Enemigo03), typeof(Enemigo03), typeof(Enemigo03));
         Fila(o[0], 4.2f, null, typeof(Enemigo01));
         Fila(o[1], 3.5f, null, typeof(Enemigo02), typeof(Enemigo02), typeof(Enemigo02));
@@ -226,17 +227,17 @@ public class Escena
                 new[] { new Vector3(6, 4, 0), new Vector3(6, 2, 0), new Vector3(-6, 2, 0), new Vector3(-2 + 2 * i, 3, 0) };
         }
         Fila(o[4], 1, null, typeof(Enemigo03ConEscudo));
-        Parte(o[5], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Parte(o[5], Lazarillo<Lazarillo>(camino));
         Fila(o[5], 3.5f, null, typeof(Ene02Oscilante), typeof(Ene02Oscilante));
         Fila(o[5], 2, null, typeof(Enemigo03), typeof(Enemigo03));
         // Side by side, so they turn at each other.
         Fila(o[6], 3.5f, null, typeof(Ene03Choca), typeof(Ene04Choca), typeof(Ene03Choca), typeof(Ene04Choca));
         Fila(o[6], 2, Abanico<DisparoAbanico>(), typeof(Ene01Choca), typeof(Ene01Choca));
-        Parte(o[7], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Parte(o[7], Lazarillo<Lazarillo>(camino));
         Fila(o[7], 3, null, typeof(Enemigo03ArribaAbajo), typeof(Enemigo04ArribaAbajo), typeof(Enemigo03ArribaAbajo), typeof(Enemigo04ArribaAbajo));
         Fila(o[8], 3.5f, null, typeof(Ene03CaeSinCamino), typeof(Ene03CaeSinCamino), typeof(Ene03CaeSinCamino));
         Fila(o[8], 2, null, typeof(Ene04CaeSinCamino), typeof(Ene04CaeSinCamino));
-        Parte(o[9], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Parte(o[9], Lazarillo<Lazarillo>(camino));
         Fila(o[9], 3.5f, null, typeof(Enemigo04), typeof(Enemigo04));
         Parte(o[9], Meteo02Prefab()).transform.position = new Vector3(-4, 0, 0);
         Parte(o[9], Meteo02Prefab()).transform.position = new Vector3(4, 0, 0);
@@ -247,7 +248,7 @@ public class Escena
         }
         // Only with its own kind: it asks the enemy it meets for its health.
         Fila(o[11], 3, null, typeof(E3ChocayCae), typeof(E3ChocayCae), typeof(E3ChocayCae), typeof(E3ChocayCae));
-        Parte(o[12], Lazarillo<Lazarillo>(new Vector3(-8, 5, 0), new Vector3(0, 4.5f, 0), new Vector3(8, 5, 0)));
+        Parte(o[12], Lazarillo<Lazarillo>(camino));
         Fila(o[12], 1.5f, null, typeof(E4ChocaArriba), typeof(E4ChocaArriba));
         Fila(o[12], 4, Burbuja(), typeof(Enemigo02));
         GameObject meteo = Parte(o[13], Enemigo(typeof(Ene01Meteo), 0, 3));

@@ -313,8 +313,9 @@ public class PruebasJuego : Prueba
         {
             Segundos(4.1f);
             Assert.Equal(oleada, emitter.currentWave);
-            vistos.UnionWith(Host.ActiveObjects.Select(o => o.name));
-            if (oleada % 25 == 24) Assert.Contains(new[] { "Box1", "Boss02", "BOSS03" }[oleada / 25], vistos);
+            string[] nombres = Host.ActiveObjects.Select(o => o.name).ToArray();
+            vistos.UnionWith(nombres);
+            if (oleada % 25 == 24) Assert.Contains(new[] { "Box1", "Boss02", "BOSS03" }[oleada / 25], nombres);
             if (oleada is 5 or 7 or 9 or 12)
             {
                 // Once its path ends, the leader speeds up the enemies that are left.

@@ -10,8 +10,10 @@ public class BalaDerecha2 : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-
-		// This variant has no sound check, so it plays its audio whatever the sound setting.
+		if(EstadoJuego.estadoJuego.sonidos == 0){
+			// Mutes the spawn sound when sounds are switched off.
+			GetComponent<AudioSource>().Pause();
+		}
 		GetComponent<Rigidbody2D> ().velocity = new Vector2(velocidadBala, -velocidadBala);
 	}
 	

@@ -10,7 +10,10 @@ public class BalaDerecha3 : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-
+		if(EstadoJuego.estadoJuego.sonidos == 0){
+			// Mutes the spawn sound when sounds are switched off.
+			GetComponent<AudioSource>().Pause();
+		}
 		// Horizontal speed is larger than the vertical one, so this bullet leaves through the side
 		// wall sooner.
 		GetComponent<Rigidbody2D> ().velocity = new Vector2(velocidadBala+1f, -velocidadBala);

@@ -10,8 +10,10 @@ public class BalaIzquierda2 : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-
-		// No sound check here, unlike the narrower fan bullets.
+		if(EstadoJuego.estadoJuego.sonidos == 0){
+			// Mutes the spawn sound when sounds are switched off.
+			GetComponent<AudioSource>().Pause();
+		}
 		GetComponent<Rigidbody2D> ().velocity = new Vector2(-velocidadBala, -velocidadBala);
 	}
 	

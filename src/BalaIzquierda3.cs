@@ -10,7 +10,10 @@ public class BalaIzquierda3 : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-
+		if(EstadoJuego.estadoJuego.sonidos == 0){
+			// Mutes the spawn sound when sounds are switched off.
+			GetComponent<AudioSource>().Pause();
+		}
 		// Mirror of BalaDerecha3, so the fan stays symmetric.
 		GetComponent<Rigidbody2D> ().velocity = new Vector2(-velocidadBala-1f, -velocidadBala);
 	}

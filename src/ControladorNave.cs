@@ -68,6 +68,7 @@ public class ControladorNave : MonoBehaviour {
         naveParpadea = true;
         tiempoParpadeo = Time.time;
         vidasNave = 3;
+        juego.vidas = 3;
 
     }
 

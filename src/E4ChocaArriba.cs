@@ -160,13 +160,12 @@ public class E4ChocaArriba : MonoBehaviour {
         /*Control de salida del Enemigo_01 por la parte superior y inferior de la pantalla*/
         Vector2 vInferior = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));//Esquina inferior izquierda
         Vector2 vSuperior = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));//Esquina superior derecha
-        // Vertical wrap moves the enemy a fixed 10 units rather than to the opposite edge, so it
-        // only lands on screen if the view height is about 10 units.
+        // Vertical wrap moves the enemy by the view's height, to the opposite edge.
         if (transform.position.y < vInferior.y) {
-            transform.position = new Vector3(transform.position.x, transform.position.y + 10f,
+            transform.position = new Vector3(transform.position.x, transform.position.y + (vSuperior.y - vInferior.y),
             transform.position.z);
         } else if (transform.position.y > vSuperior.y) {
-            transform.position = new Vector3(transform.position.x, transform.position.y - 10f,
+            transform.position = new Vector3(transform.position.x, transform.position.y - (vSuperior.y - vInferior.y),
                     transform.position.z);
         }
     }

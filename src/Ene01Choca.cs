@@ -115,19 +115,19 @@ public class Ene01Choca : MonoBehaviour {
         /*Control de salida del Enemigo_01 por la parte izquierda y derecha de la pantalla*/
         Vector2 vInferior = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));//Esquina inferior izquierda
         Vector2 vSuperior = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));//Esquina superior derecha
-        // Horizontal wrap moves 19 units and vertical wrap moves 11. Only one axis is corrected
+        // Wraps move by the view's width or height. Only one axis is corrected
         // per frame because of the else-if chain.
         if (transform.position.x < vInferior.x) {
-            transform.position = new Vector3(transform.position.x + 19f, transform.position.y,
+            transform.position = new Vector3(transform.position.x + (vSuperior.x - vInferior.x), transform.position.y,
             transform.position.z);
         } else if (transform.position.x > vSuperior.x) {
-            transform.position = new Vector3(transform.position.x - 19f, transform.position.y,
+            transform.position = new Vector3(transform.position.x - (vSuperior.x - vInferior.x), transform.position.y,
                     transform.position.z);
         } else if (transform.position.y < vInferior.y) {
-            transform.position = new Vector3(transform.position.x, transform.position.y + 11f,
+            transform.position = new Vector3(transform.position.x, transform.position.y + (vSuperior.y - vInferior.y),
             transform.position.z);
         } else if (transform.position.y > vSuperior.y) {
-            transform.position = new Vector3(transform.position.x, transform.position.y - 11f,
+            transform.position = new Vector3(transform.position.x, transform.position.y - (vSuperior.y - vInferior.y),
                     transform.position.z);
         }
     }

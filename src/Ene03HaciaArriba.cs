@@ -126,18 +126,17 @@ public class Ene03HaciaArriba : MonoBehaviour
         Vector2 bottomleft = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));
         Vector2 topRight = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));
 
-        // Wraps by a fixed 10 units rather than by the view height; if the view is not about 10
-        // units tall, the enemy can land outside it or skip.
+        // Wraps by the view's height, to the opposite edge.
         if (transform.position.y < bottomleft.y)
         {
 
-            transform.position = new Vector3(transform.position.x, transform.position.y + 10, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y + (topRight.y - bottomleft.y), transform.position.z);
 
         }
         else if (transform.position.y > topRight.y) {
 
 
-            transform.position = new Vector3(transform.position.x, transform.position.y - 10, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y - (topRight.y - bottomleft.y), transform.position.z);
         }
 
     }

@@ -56,9 +56,9 @@ public class Ene04CaeSinCamino : MonoBehaviour {
         // Angle from the player to this enemy; about 90 degrees means the enemy is straight above
         // the player.
         angle=Mathf.Atan2(transform.position.y - nave.transform.position.y, transform.position.x - nave.transform.position.x) * Mathf.Rad2Deg;
-	// Fires only inside the 89 to 91 degree window, after the cooldown, and while the scene holds
-	// fewer enemy bullets than the wave allows.
-	if(angle>89&&angle<91&&Time.time>nextFire&&balasEnEscena < balasPermitidas){
+	// Fires only inside the 89 to 91 degree window, after the cooldown, while the scene holds
+	// fewer enemy bullets than the wave allows, and never once falling.
+	if(angle>89&&angle<91&&Time.time>nextFire&&balasEnEscena < balasPermitidas&&!estaCayendo){
             Instantiate(bala, new Vector3(transform.position.x, transform.position.y - 0.5f, transform.position.z+0.1f), Quaternion.identity);
             nextFire = Time.time+Random.Range(fireRatep,fireRatem);
         }

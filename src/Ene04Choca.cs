@@ -55,14 +55,14 @@ public class Ene04Choca : MonoBehaviour {
             yield return new WaitForSeconds(0.001f);
             
         }
-        // Shooting is enabled only once full size is reached, but the Rigidbody velocity is set
-        // 0.4 seconds later.
-        listoParaDisparar = true;
+        // Shooting is enabled only 0.4 seconds after full size is reached, with the Rigidbody
+        // velocity and the real cooldown.
         yield return new WaitForSeconds(0.4f);
 		// Listens for speed changes only after the grow-in, so messages sent earlier are missed.
 		NotificationCenter.DefaultCenter().AddObserver(this, "velocidadEnemigo");
         GetComponent<Rigidbody2D>().velocity = new Vector2(velocidad, 0);
         nextFire = Time.time + Random.Range(fireRatep, fireRatem);
+        listoParaDisparar = true;
 	}
 
 	void velocidadEnemigo(Notification notificacion){
@@ -98,23 +98,22 @@ public class Ene04Choca : MonoBehaviour {
         Vector2 minimos = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));
 
         Vector2 maximos = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));
-        // Wraps 19 units sideways or 11 vertically, one axis per frame; these fixed jumps assume
-        // the visible area is about that size.
+        // Wraps by the view's width or height, one axis per frame.
         if (transform.position.x < minimos.x){
             	
-            transform.position = new Vector3(transform.position.x+19,transform.position.y,transform.position.z); 	
+            transform.position = new Vector3(transform.position.x+(maximos.x-minimos.x),transform.position.y,transform.position.z); 	
         }
         else if (transform.position.x > maximos.x){
             	
-            transform.position = new Vector3(transform.position.x-19,transform.position.y,transform.position.z); 	
+            transform.position = new Vector3(transform.position.x-(maximos.x-minimos.x),transform.position.y,transform.position.z); 	
         }
         else if (transform.position.y < minimos.y){
             	
-            transform.position = new Vector3(transform.position.x,transform.position.y+11,transform.position.z); 	
+            transform.position = new Vector3(transform.position.x,transform.position.y+(maximos.y-minimos.y),transform.position.z); 	
         }
         else if (transform.position.y > maximos.y){
             	
-            transform.position = new Vector3(transform.position.x,transform.position.y-11,transform.position.z); 	
+            transform.position = new Vector3(transform.position.x,transform.position.y-(maximos.y-minimos.y),transform.position.z); 	
 
         }
     }

@@ -98,13 +98,16 @@ public class Enemigo03ArribaAbajo : MonoBehaviour
 
     }
     /// <summary>
-    /// With MovimientoEjeXeY set the notification still uses MovimientoEjeX, so diagonal movement
-    /// is replaced by single-axis movement.
+    /// The notified speed keeps the movement's axes: both with MovimientoEjeXeY, else X or Y.
     /// </summary>
     void velocidadEnemigo(Notification notificacion)
     {
         velocidad = (float)notificacion.data;
-        if (MovimientoEjeX == true)
+        if (MovimientoEjeXeY == true)
+        {
+            GetComponent<Rigidbody2D>().velocity = new Vector2(velocidad, velocidad);
+        }
+        else if (MovimientoEjeX == true)
         {
             GetComponent<Rigidbody2D>().velocity = new Vector2(velocidad, 0);
         }
@@ -150,23 +153,23 @@ public class Enemigo03ArribaAbajo : MonoBehaviour
         Vector2 limit = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));
         Vector2 limit2 = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));
 
-        // Jumps are fixed: 19 units across and 11 up or down, so wrapping only lands back on
-        // screen when the view is about that size. Only one axis is corrected per frame.
+        // Jumps are the view's width across and its height up or down, so wrapping lands back on
+        // screen. Only one axis is corrected per frame.
         if (transform.position.x < limit.x)
         {
-            transform.position = new Vector3(transform.position.x + 19f, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + (limit2.x - limit.x), transform.position.y, transform.position.z);
         }
         else if (transform.position.x > limit2.x)
         {
-            transform.position = new Vector3(transform.position.x - 19f, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x - (limit2.x - limit.x), transform.position.y, transform.position.z);
         }
         else if (transform.position.y < limit.y)
         {
-            transform.position = new Vector3(transform.position.x, transform.position.y + 11f, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y + (limit2.y - limit.y), transform.position.z);
         }
         else if (transform.position.y > limit2.y)
         {
-            transform.position = new Vector3(transform.position.x, transform.position.y - 11f, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y - (limit2.y - limit.y), transform.position.z);
         }
 
     }

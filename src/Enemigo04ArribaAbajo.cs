@@ -85,7 +85,9 @@ public class Enemigo04ArribaAbajo : MonoBehaviour
     {
             // The notification data must be a boxed float or this cast throws.
             velocidad = ((float)notificacion.data);
-			if (MovimientoEjeX) {
+			if (MovimientoEjeXeY) {
+				GetComponent<Rigidbody2D> ().velocity = new Vector2 (velocidad, velocidad);
+			} else if (MovimientoEjeX) {
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (velocidad, 0);
 			} else {
 				GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, velocidad);
@@ -136,23 +138,23 @@ public class Enemigo04ArribaAbajo : MonoBehaviour
 		Vector2 puntoMinimo=Camera.main.ViewportToWorldPoint(new Vector2(0,0));
 		Vector2 puntoMaximo=Camera.main.ViewportToWorldPoint(new Vector2(1,1));
 
-		// The wrap uses fixed 19 and 11 world units, not the viewport size. Only one axis is
+		// The wrap uses the viewport's width and height. Only one axis is
 		// corrected per frame.
 		if(transform.position.x<puntoMinimo.x)
 		{
-			transform.position = new Vector3 (transform.position.x +19, transform.position.y, transform.position.z);
+			transform.position = new Vector3 (transform.position.x + (puntoMaximo.x - puntoMinimo.x), transform.position.y, transform.position.z);
 		}
 		else if(transform.position.x>puntoMaximo.x)
 		{
-			transform.position=new Vector3 (transform.position.x -19, transform.position.y, transform.position.z);
+			transform.position=new Vector3 (transform.position.x - (puntoMaximo.x - puntoMinimo.x), transform.position.y, transform.position.z);
 		}
 		else if(transform.position.y<puntoMinimo.y)
 		{
-			transform.position=new Vector3 (transform.position.x, transform.position.y + 11, transform.position.z);
+			transform.position=new Vector3 (transform.position.x, transform.position.y + (puntoMaximo.y - puntoMinimo.y), transform.position.z);
 		}
 		else if(transform.position.y>puntoMaximo.y)
 		{
-			transform.position=new Vector3 (transform.position.x, transform.position.y-11, transform.position.z);
+			transform.position=new Vector3 (transform.position.x, transform.position.y - (puntoMaximo.y - puntoMinimo.y), transform.position.z);
 		}
 			
 	

@@ -63,15 +63,15 @@ public class Meteo02NoDestruye : MonoBehaviour
 		
 		//Controlar en caso de que se salga de potisione y aparezca en la otra 
 		if (transform.position.x < min.x) {
-			// The jump is a fixed 19 across and 11 up or down, not taken from min and max. Only
+			// The jump is the width across and the height up or down, taken from min and max. Only
 			// one axis is corrected per frame, so a corner exit takes two frames.
-			transform.position = new Vector3(transform.position.x + 19, transform.position.y, transform.position.z);
+			transform.position = new Vector3(transform.position.x + (max.x - min.x), transform.position.y, transform.position.z);
 		}else if (transform.position.x > max.x) { 
-			transform.position = new Vector3(transform.position.x -19 , transform.position.y, transform.position.z); 
+			transform.position = new Vector3(transform.position.x - (max.x - min.x), transform.position.y, transform.position.z); 
 		} else if (transform.position.y < min.y) { 
-			transform.position = new Vector3(transform.position.x , transform.position.y + 10 +1f, transform.position.z); 
+			transform.position = new Vector3(transform.position.x , transform.position.y + (max.y - min.y), transform.position.z); 
 		} else if (transform.position.y > max.y) { 
-			transform.position = new Vector3(transform.position.x , transform.position.y - 10 -1f, transform.position.z); 
+			transform.position = new Vector3(transform.position.x , transform.position.y - (max.y - min.y), transform.position.z); 
 		}
 	}
 	

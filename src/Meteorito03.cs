@@ -68,27 +68,27 @@ public class Meteorito03 : MonoBehaviour
         }
         else
         {
-            // Wrapping shifts by fixed amounts, 19 horizontally and 11 vertically, not by the
-            // measured bounds. The else-if chain corrects only one axis per frame, so a meteor
-            // past a corner is moved back over two frames.
+            // Wrapping shifts by the measured bounds' width and height. The else-if chain
+            // corrects only one axis per frame, so a meteor past a corner is moved back over two
+            // frames.
             if (transform.position.x < min.x)
             {
-                transform.position = new Vector3(transform.position.x + 19, transform.position.y, transform.position.z);
+                transform.position = new Vector3(transform.position.x + (max.x - min.x), transform.position.y, transform.position.z);
             }
             else
             if (transform.position.x > max.x)
             {
-                transform.position = new Vector3(transform.position.x - 19, transform.position.y, transform.position.z);
+                transform.position = new Vector3(transform.position.x - (max.x - min.x), transform.position.y, transform.position.z);
             }
             else
             if (transform.position.y < min.y)
             {
-                transform.position = new Vector3(transform.position.x, transform.position.y + 11, transform.position.z);
+                transform.position = new Vector3(transform.position.x, transform.position.y + (max.y - min.y), transform.position.z);
             }
             else
             if (transform.position.y > max.y)
             {
-                transform.position = new Vector3(transform.position.x, transform.position.y - 11, transform.position.z);
+                transform.position = new Vector3(transform.position.x, transform.position.y - (max.y - min.y), transform.position.z);
             }
         }
         // Searches every tagged object each frame. Once set, desaparecer is never cleared.

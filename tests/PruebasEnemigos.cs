@@ -63,6 +63,14 @@ public class PruebasEnemigos : Prueba
                 break;
             case "cae":
                 Assert.Equal((true, -4f), (enemigo.activeSelf, enemigo.GetComponent<Rigidbody2D>().velocity.y));
+                // Falling, it no longer fires, even straight above the ship.
+                foreach (GameObject bala in GameObject.FindGameObjectsWithTag("BalaEnemigo")) UnityEngine.Object.Destroy(bala);
+                for (int i = 0; i < 30; i++)
+                {
+                    escena.nave.transform.position = new Vector3(enemigo.transform.position.x, -4, 0);
+                    Host.Frame();
+                }
+                Assert.Equal(0, Cuantos("BalaEnemigo"));
                 Segundos(3);
                 Assert.False(enemigo.activeSelf);
                 break;
@@ -110,15 +118,19 @@ public class PruebasEnemigos : Prueba
     }
 
     [Fact]
-    public void Ene02Oscilante_toma_la_velocidad_avisada_y_gira_en_el_muro()
+    public void Los_enemigos_toman_la_velocidad_avisada_y_el_oscilante_gira_en_el_muro()
     {
         Juego();
         GameObject enemigo = Enemigo(typeof(Ene02Oscilante), 6, 1);
         Rigidbody2D cuerpo = enemigo.GetComponent<Rigidbody2D>();
+        // Those that move diagonally keep doing so at the new speed.
+        Rigidbody2D diagonal03 = Enemigo(typeof(Enemigo03ArribaAbajo), -6, -2, script => ((Enemigo03ArribaAbajo)script).MovimientoEjeXeY = true).GetComponent<Rigidbody2D>();
+        Rigidbody2D diagonal04 = Enemigo(typeof(Enemigo04ArribaAbajo), -6, 2, script => ((Enemigo04ArribaAbajo)script).MovimientoEjeXeY = true).GetComponent<Rigidbody2D>();
         Segundos(2.5f);
         Assert.Equal(0, cuerpo.velocity.x);
         NotificationCenter.DefaultCenter().PostNotification(cuerpo, "velocidadEnemigo", 2f);
         Assert.Equal(2, cuerpo.velocity.x);
+        Assert.Equal((new Vector2(2, 2), new Vector2(2, 2)), (diagonal03.velocity, diagonal04.velocity));
         Segundos(2);
         Assert.Equal((-2f, 0.5f), (cuerpo.velocity.x, enemigo.transform.position.y));
     }
@@ -242,8 +254,13 @@ public class PruebasEnemigos : Prueba
         GameObject halo = Crear(Escena.HaloEne01Meteo(meteo), 0, 3);
         GameObject meteorito = Crear(Escena.Meteorito03Prefab(), 9, 0);
         meteorito.GetComponent<Meteorito03>().velocidadX = 4;
+        // One still below the bottom edge comes back just inside the top one, and stays there.
+        Meteorito03 abajo = Crear(Escena.Meteorito03Prefab(), 0, -5.4f).GetComponent<Meteorito03>();
+        abajo.velocidadX = abajo.velocidadY = 0;
         Segundos(0.2f);
         Assert.True(meteorito.transform.position.x < -8);
+        Assert.Equal(5.3f, abajo.transform.position.y, 4);
+        UnityEngine.Object.Destroy(abajo.gameObject);
 
         Disparo("Bala", 0, 3);
         Host.Frame();

@@ -278,6 +278,7 @@ public class PruebasJuego : Prueba
         Host.Frame(2);
         Assert.Equal(3, oyente.Datos("naveAlcanzada").Count);
         Assert.True(escena.nave.activeSelf);
+        Assert.Equal((2, 1f), (juego.vidas, Time.timeScale));
     }
 
     [Fact]
@@ -510,7 +511,7 @@ public class PruebasJuego : Prueba
 
     static void Matar()
     {
-        foreach (GameObject enemigo in GameObject.FindGameObjectsWithTag("Enemigo"))
+        foreach (GameObject enemigo in GameObject.FindGameObjectsWithTag("Enemigo").Concat(GameObject.FindGameObjectsWithTag("Meteorito")))
         {
             enemigo.SetActive(false);
         }

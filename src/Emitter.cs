@@ -54,7 +54,7 @@ public class Emitter : MonoBehaviour
 		}
 	
 	int FindEnemigos(){
-		GameObject[] b = GameObject.FindGameObjectsWithTag("Enemigo");
-		return b.Length;
+		GameObject[] enemigos = GameObject.FindGameObjectsWithTag("Enemigo");
+		return enemigos.Length;
 	}
 }

@@ -120,8 +120,8 @@ public class Ene01Meteo : MonoBehaviour {
     }
 
     int FindMeteoritos() {
-        GameObject[] balas = GameObject.FindGameObjectsWithTag("Meteorito");
-        return balas.Length;
+        GameObject[] meteoritos = GameObject.FindGameObjectsWithTag("Meteorito");
+        return meteoritos.Length;
     }
 
 

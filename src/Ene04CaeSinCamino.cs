@@ -161,8 +161,8 @@ public class Ene04CaeSinCamino : MonoBehaviour {
     /// across the whole scene.
     /// </summary>
     private int FindBalasEnemigos() {
-        GameObject[] balasEneng = GameObject.FindGameObjectsWithTag("BalaEnemigo"); //cuenta los componentes  con ese tag y los mete en un vector
-        return balasEneng.Length;
+        GameObject[] balasEnemigos = GameObject.FindGameObjectsWithTag("BalaEnemigo"); //cuenta los componentes  con ese tag y los mete en un vector
+        return balasEnemigos.Length;
     }
     private void ConfigurarSegunNivel() {
         switch (nivelActual) {

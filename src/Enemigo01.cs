@@ -128,8 +128,8 @@ public class Enemigo01 : MonoBehaviour {
     private int FindBalasEnemigos() {
         // Counts BalaAbanico, a tag separate from BalaEnemigo, so fan shots and straight shots
         // have their own caps.
-        GameObject[] balasEneng = GameObject.FindGameObjectsWithTag("BalaAbanico"); //cuenta los componentes  con ese tag y los mete en un vector
-        return balasEneng.Length;
+        GameObject[] balasEnemigos = GameObject.FindGameObjectsWithTag("BalaAbanico"); //cuenta los componentes  con ese tag y los mete en un vector
+        return balasEnemigos.Length;
     }
 
     private void ConfigurarSegunNivel() {

@@ -140,8 +140,8 @@ public class Enemigo01Nuevo : MonoBehaviour {
         }
 	}
     private int FindBalasEnemigos() {
-        GameObject[] balasEneng = GameObject.FindGameObjectsWithTag("BalaAbanico"); //cuenta los componentes  con ese tag y los mete en un vector
-        return balasEneng.Length;
+        GameObject[] balasEnemigos = GameObject.FindGameObjectsWithTag("BalaAbanico"); //cuenta los componentes  con ese tag y los mete en un vector
+        return balasEnemigos.Length;
     }
 
     private void ConfigurarSegunNivel() {

@@ -150,26 +150,26 @@ public class Enemigo03ArribaAbajo : MonoBehaviour
         }
 
         //4 Miramos la cámara y teletransportamos a la pantalla opuesta si es necesario
-        Vector2 limit = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));
-        Vector2 limit2 = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));
+        Vector2 limiteInferior = Camera.main.ViewportToWorldPoint(new Vector2(0, 0));
+        Vector2 limiteSuperior = Camera.main.ViewportToWorldPoint(new Vector2(1, 1));
 
         // Jumps are the view's width across and its height up or down, so wrapping lands back on
         // screen. Only one axis is corrected per frame.
-        if (transform.position.x < limit.x)
+        if (transform.position.x < limiteInferior.x)
         {
-            transform.position = new Vector3(transform.position.x + (limit2.x - limit.x), transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + (limiteSuperior.x - limiteInferior.x), transform.position.y, transform.position.z);
         }
-        else if (transform.position.x > limit2.x)
+        else if (transform.position.x > limiteSuperior.x)
         {
-            transform.position = new Vector3(transform.position.x - (limit2.x - limit.x), transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x - (limiteSuperior.x - limiteInferior.x), transform.position.y, transform.position.z);
         }
-        else if (transform.position.y < limit.y)
+        else if (transform.position.y < limiteInferior.y)
         {
-            transform.position = new Vector3(transform.position.x, transform.position.y + (limit2.y - limit.y), transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y + (limiteSuperior.y - limiteInferior.y), transform.position.z);
         }
-        else if (transform.position.y > limit2.y)
+        else if (transform.position.y > limiteSuperior.y)
         {
-            transform.position = new Vector3(transform.position.x, transform.position.y - (limit2.y - limit.y), transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y - (limiteSuperior.y - limiteInferior.y), transform.position.z);
         }
 
     }

@@ -100,8 +100,8 @@ public class Enemigo03ConEscudo : MonoBehaviour {
 		}
 	}
 	int FindBalasEnemigos(){
-		GameObject[] b = GameObject.FindGameObjectsWithTag("BalaEnemigo");
-		return b.Length;
+		GameObject[] balasEnemigos = GameObject.FindGameObjectsWithTag("BalaEnemigo");
+		return balasEnemigos.Length;
 	}
 	/// <summary>
 	/// Wave 0 allows 1 bullet on screen, waves 1 to 5 allow 5, and any later wave allows 3.

@@ -248,8 +248,8 @@ public class Enemigo04Nuevo : MonoBehaviour
 	/// Counts every active enemy bullet in the scene, so the cap is shared by all enemies.
 	/// </summary>
 	int FindBalasEnemigos() {
-        GameObject[] targets = GameObject.FindGameObjectsWithTag("BalaEnemigo");
-        return (targets.Length);
+        GameObject[] balasEnemigos = GameObject.FindGameObjectsWithTag("BalaEnemigo");
+        return (balasEnemigos.Length);
     }
 	
 	/// <summary>

@@ -60,8 +60,8 @@ public class HaloEne01Meteo : MonoBehaviour
 	}
 	
 	int FindMeteoritos() {
-        GameObject[] targets = GameObject.FindGameObjectsWithTag("Meteorito");
-        return (targets.Length);
+        GameObject[] meteoritos = GameObject.FindGameObjectsWithTag("Meteorito");
+        return (meteoritos.Length);
     }
 	
 	

@@ -147,8 +147,8 @@ public class Meteorito03 : MonoBehaviour
     }
     int FindEnemigos()
     {
-        GameObject[] assets = GameObject.FindGameObjectsWithTag("Enemigo");
+        GameObject[] enemigos = GameObject.FindGameObjectsWithTag("Enemigo");
 
-        return assets.Length;
+        return enemigos.Length;
     }
 }
